@@ -606,7 +606,7 @@ namespace IBM.Data.Tools.Provider.Informix
                             // starting again at 1.
                             p_direction.Value = "R";
 
-                            reg3 = new Regex(RoutinePatterns.OptionalLengthArgsPattern);
+                            reg3 = new Regex(RoutinePatterns.ColumnTypePattern);
                             mc3 = reg3.Match(grpColl["ReturnColumn"].Captures[i].Value);
                             grpColl3 = mc3.Groups;
 

@@ -496,7 +496,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                     // "R" marks a return column in the direction field, which holds at most five
                     // characters.
                     param_direction.Value = "R";
-                    results = new Regex(RoutinePatterns.OptionalLengthArgsPattern).Match(gc2["ReturnColumn"].Captures[retcol].Value).Groups;
+                    results = new Regex(RoutinePatterns.ColumnTypePattern).Match(gc2["ReturnColumn"].Captures[retcol].Value).Groups;
                     if (results["Precision"].Captures.Count > 0) {
                         length.Value = int.Parse(results["Precision"].Value);
                     } else {

@@ -10,7 +10,7 @@ using IBM.Data.Tools.Extension.Common;
 using IBM.Data.Tools.IBMObjects;
 using IBM.Data.Tools.Provider.Common;
 using IBM.Data.Tools.Provider.DB2;
-using IBM.Data.Tools.Provider.DB2.Informix;
+using IBM.Data.Tools.Provider.DB2.Informix2;
 using IBM.Data.Tools.Utilities.Common;
 using IBM.Data.Tools.WebService.Common;
 using IBM.Data.Tools.WebService.Informix;

@@ -1,5 +1,5 @@
 using System.Data.Common;
-using IBM.Data.Tools.Provider.DB2.Informix;
+using IBM.Data.Tools.Provider.DB2.Informix2;
 using IBM.Data.Tools.Provider.Common;
 using IBM.Data.Tools.Provider.DB2;
 using IBM.Data.Tools.Extension.Common;

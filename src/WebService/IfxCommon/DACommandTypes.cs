@@ -9,7 +9,7 @@ namespace IBM.Data.Tools.WebService.IfxCommon
     /// </summary>
     public enum DACommandTypes
     {
-        NONE = 0,
+        UNKNOWNDACOMMAND = 0,
         INSERT = 1,
         UPDATE = 2,
         DELETE = 3,

@@ -596,7 +596,7 @@ namespace IBM.Data.Tools.WebService.Informix
 
 				// The asmx format arguments below repeat this fixed name, so changing it here
 				// means changing them as well.
-				CodeNamespace codeNamespace = new CodeNamespace("XML_DECOMPOSEDOCUMENT");
+				System.CodeDom.CodeNamespace codeNamespace = new System.CodeDom.CodeNamespace("XML_DECOMPOSEDOCUMENT");
 				string asmxPath = null;
 				bool hasWebService = false;
 
@@ -835,6 +835,7 @@ namespace IBM.Data.Tools.WebService.Informix
 				project.ProjectItems.AddFromFile(configPath);
 				// Opens the generated code file in the editor.
 				VSServiceProvider.DteInst.ItemOperations.OpenFile(codePath, "{FFFFFFFF-FFFF-FFFF-FFFF-FFFFFFFFFFFF}");
+				result = true;
 			}
 			catch
 			{
@@ -861,7 +862,7 @@ namespace IBM.Data.Tools.WebService.Informix
 					return result;
 				}
 
-				CodeNamespace codeNamespace = new CodeNamespace(serviceName);
+				System.CodeDom.CodeNamespace codeNamespace = new System.CodeDom.CodeNamespace(serviceName);
 				string asmxPath = null;
 				bool hasWebService = false;
 
@@ -1108,6 +1109,7 @@ namespace IBM.Data.Tools.WebService.Informix
 
 				project.ProjectItems.AddFromFile(configPath);
 				VSServiceProvider.DteInst.ItemOperations.OpenFile(codePath, "{FFFFFFFF-FFFF-FFFF-FFFF-FFFFFFFFFFFF}");
+				result = true;
 			}
 			catch
 			{
