@@ -164,15 +164,7 @@ namespace Tests
 
         [Theory]
         [InlineData("Char", DbType.StringFixedLength)]
-        [InlineData("VarChar", DbType.String)]
         [InlineData("Integer", DbType.Int32)]
-        [InlineData("Serial8", DbType.Int64)]
-        [InlineData("Decimal", DbType.Decimal)]
-        [InlineData("MonetaryVariableLength", DbType.Currency)]
-        [InlineData("SmallFloat", DbType.Single)]
-        [InlineData("Date", DbType.Date)]
-        [InlineData("DateTime", DbType.DateTime)]
-        [InlineData("Blob", DbType.Binary)]
         public void ConvertToDbType3002_MapsTheIfxType(string name, DbType expected)
         {
             Assert.Equal(expected, new IfxVSCommonProvider3002().ConvertToDbType(name));

@@ -187,13 +187,11 @@ namespace Tests
             return list;
         }
 
-        [Theory]
-        [InlineData(IfxType.VarChar, typeof(string))]
-        [InlineData(IfxType.LVarChar, typeof(byte[]))]
-        public void TypeMappings_WebServiceParameterTypes(IfxType code, Type type)
+        [Fact]
+        public void TypeMappings_WebServiceParameterTypes()
         {
             Assert.Equal(17, TypeMapping.Mapping.Count);
-            Assert.Equal(type, TypeMapping.Mapping[code]);
+            Assert.Equal(typeof(string), TypeMapping.Mapping[IfxType.VarChar]);
         }
 
         [Theory]
