@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.Common;
-using System.Reflection;
 using Microsoft.VisualStudio.Data;
 using Mono.Data.Sqlite;
 using IBM.Data.Informix;
@@ -28,12 +27,6 @@ namespace Tests
             return is3002 ? (VSProvider)new IfxVSCommonProvider3002() : new IfxVSCommonProvider();
         }
 
-        /// <summary>An object provider of the connection (they are its protected fields).</summary>
-        private static object ObjectProvider(VSConnection conn, string field)
-        {
-            return typeof(VSConnection).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(conn);
-        }
-
         private static object Scalar(VSConnection conn, string sql)
         {
             return conn.CreateCommand(sql, CommandType.Text).DbCommandInst.ExecuteScalar();
@@ -51,12 +44,15 @@ namespace Tests
             Assert.Equal(connectionType, conn.GetType());
             Assert.IsType<IfxConnection>(conn.DbConnectionInst);
             Assert.Equal("informix", conn.DefaultUserID);
-            foreach (FieldInfo field in typeof(VSConnection).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            Assert.All(new object[]
             {
-                if (field.IsFamily)
-                    Assert.NotNull(field.GetValue(conn));
-            }
-            Assert.Equal(procedureType, ObjectProvider(conn, "procFolderProvider").GetType());
+                conn.TablesFolderProvider, conn.ViewsFolderProvider, conn.FuncFolderProvider, conn.IndexObjectProvider,
+                conn.PrimaryKeysObjectProvider, conn.UniqueKeysObjectProvider, conn.ForeignKeysObjectProvider,
+                conn.ConstraintsObjectProvider, conn.TriggerObjectProvider, conn.SchemaObjectProvider, conn.TablespaceObjectProvider,
+                conn.PrivilegeUserObjectProvider, conn.PrivilegeGroupObjectProvider, conn.PrivilegeTableObjectProvider,
+                conn.PrivilegeViewObjectProvider, conn.PrivilegeRoutineObjectProvider
+            }, Assert.NotNull);
+            Assert.Equal(procedureType, conn.ProcFolderProvider.GetType());
             Assert.IsType<VSDataTypeIfx>(conn.VsDataTypeInst);
             Assert.NotNull(conn.MSWebServiceProvider);
             Assert.IsType<DataConnIfx>(conn.DataConn);
@@ -290,7 +286,7 @@ namespace Tests
             Assert.Contains(path, name);
             Assert.Equal(name, first.AddConnection(filter));
             Assert.NotEqual(name, second.AddConnection(new FilterInfo()));
-            VSCommand indexes = ((VSObjectProvider)ObjectProvider(first, "indexObjectProvider")).GetDbObject();
+            VSCommand indexes = first.IndexObjectProvider.GetDbObject();
             Assert.Contains("LIKE 'orders'", indexes.DbCommandInst.CommandText);
             Assert.Throws<ArgumentException>(() => first.AddConnection(null));
         }

@@ -18,12 +18,6 @@ namespace Tests
     /// </summary>
     public class ObjectTests
     {
-        /// <summary>An object provider from VSConnection's protected field, as the host holds it.</summary>
-        private static T Provider<T>(VSConnection connection, string field)
-        {
-            return (T)typeof(VSConnection).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connection);
-        }
-
         /// <summary>The command's rows, added one by one (DataTable.Load would merge rows on catalog keys).</summary>
         private static DataTable Rows(VSCommand command)
         {
@@ -116,7 +110,7 @@ namespace Tests
         public void IndexesListWithTheirColumns()
         {
             VSConnection conn = Server.Connect();
-            VSIndex indexes = Provider<VSIndex>(conn, "indexObjectProvider");
+            VSIndex indexes = conn.IndexObjectProvider;
             Assert.IsType<IndexIfx>(indexes);
 
             Assert.Equal("100_1|customer_num|0;ix_cust_name|fname|1;ix_cust_name|lname|1;101_2|order_num|0;ix_orders_cust|customer_num|1",
@@ -137,7 +131,7 @@ namespace Tests
             FilterInfo filter = new FilterInfo();
             filter.NamePattern = namePattern;
             conn.AddConnection(filter);
-            Assert.Equal(expected, Cells(Rows(Provider<VSIndex>(conn, "indexObjectProvider").GetDbObject()), "INDNAME"));
+            Assert.Equal(expected, Cells(Rows(conn.IndexObjectProvider.GetDbObject()), "INDNAME"));
         }
 
         [Theory]
@@ -145,7 +139,7 @@ namespace Tests
         [InlineData("GetDbObjectDetails", "informix", "")]
         public void IndexQueriesRejectEmptyNames(string method, string schema, string name)
         {
-            VSIndex indexes = Provider<VSIndex>(Server.Connect(), "indexObjectProvider");
+            VSIndex indexes = Server.Connect().IndexObjectProvider;
             Assert.Throws<ArgumentException>(() =>
             {
                 if (method == "GetDbObject")
@@ -160,7 +154,7 @@ namespace Tests
         [InlineData("10.00.0000", "ProcedureIfx")]
         public void ProcedureParametersAreParsedFromTheRoutineText(string version, string providerType)
         {
-            VSProc procs = Provider<VSProc>(Server.Connect(version), "procFolderProvider");
+            VSProc procs = Server.Connect(version).ProcFolderProvider;
             Assert.Equal(providerType, procs.GetType().Name);
 
             Assert.Equal("add_customer|4", Cells(Rows(procs.GetDbObject("informix", "add_customer")), "PROCNAME", "parm_count"));
@@ -174,7 +168,7 @@ namespace Tests
         [InlineData(IfxType.Integer, false)]
         public void LargeParametersAreTheLobTypes(IfxType type, bool large)
         {
-            VSProc procs = Provider<VSProc>(Server.Connect(), "procFolderProvider");
+            VSProc procs = Server.Connect().ProcFolderProvider;
             IfxParameter p = new IfxParameter();
             p.IfxType = type;
             Assert.Equal(large, procs.IsLarge(p));
@@ -188,7 +182,7 @@ namespace Tests
         [InlineData("10.00.0000", false, typeof(NotSupportedException))]
         public void DebuggingNeedsTheServersDebuggerCommands(string version, bool offered, Type launchError)
         {
-            VSProc procs = Provider<VSProc>(Server.Connect(version), "procFolderProvider");
+            VSProc procs = Server.Connect(version).ProcFolderProvider;
             bool visible, enabled;
             procs.QueryStatusDebug("add_customer", "informix", "add_customer", out visible, out enabled);
             Assert.Equal(offered, visible);
@@ -205,7 +199,7 @@ namespace Tests
         [InlineData("customer_orders", "p_customer_num|integer|IN|0|0;p_since|date|IN|0|0;order_num|integer|R|0|0;order_date|date|R|0|0;total_price|decimal|R|8|2")]
         public void FunctionParametersAndReturnColumnsAreParsedFromTheRoutineText(string specificName, string expected)
         {
-            VSFunc funcs = Provider<VSFunc>(Server.Connect(), "funcFolderProvider");
+            VSFunc funcs = Server.Connect().FuncFolderProvider;
             Assert.IsType<FunctionIfx>(funcs);
             DataTable table = funcs.GetVSDataTableDetails(funcs.GetDbObjectDetails("informix", specificName));
             Assert.Equal(expected, Cells(table, "PARMNAME", "TYPENAME", "ROWTYPE", "LENGTH", "SCALE"));
@@ -215,7 +209,7 @@ namespace Tests
         [Fact]
         public void TableFunctionColumnsComeBackEmpty()
         {
-            VSFunc funcs = Provider<VSFunc>(Server.Connect(), "funcFolderProvider");
+            VSFunc funcs = Server.Connect().FuncFolderProvider;
             DataTable table = Rows(funcs.GetTableFunctionColumns("informix", "customer_orders"));
             Assert.Equal(0, table.Rows.Count);
             Assert.NotNull(table.Columns["PARMNAME"]);

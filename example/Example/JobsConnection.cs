@@ -247,12 +247,20 @@ namespace Example
             Console.WriteLine("DataConn: " + Name(connection.DataConn));
             Console.WriteLine("VsDataTypeInst: " + Name(connection.VsDataTypeInst));
             Console.WriteLine("MSWebServiceProvider: " + Name(connection.MSWebServiceProvider));
-            // The object providers are the connection's protected fields.
-            foreach (FieldInfo field in typeof(VSConnection).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+            object[] providers =
             {
-                if (field.IsFamily)
-                    Console.WriteLine(field.Name + ": " + Name(field.GetValue(connection)));
-            }
+                "tablesFolderProvider", connection.TablesFolderProvider, "viewsFolderProvider", connection.ViewsFolderProvider,
+                "funcFolderProvider", connection.FuncFolderProvider, "procFolderProvider", connection.ProcFolderProvider,
+                "indexObjectProvider", connection.IndexObjectProvider, "primaryKeysObjectProvider", connection.PrimaryKeysObjectProvider,
+                "uniqueKeysObjectProvider", connection.UniqueKeysObjectProvider, "foreignKeysObjectProvider", connection.ForeignKeysObjectProvider,
+                "constraintsObjectProvider", connection.ConstraintsObjectProvider, "triggerObjectProvider", connection.TriggerObjectProvider,
+                "schemaObjectProvider", connection.SchemaObjectProvider, "tablespaceObjectProvider", connection.TablespaceObjectProvider,
+                "privilegeUserObjectProvider", connection.PrivilegeUserObjectProvider, "privilegeGroupObjectProvider", connection.PrivilegeGroupObjectProvider,
+                "privilegeTableObjectProvider", connection.PrivilegeTableObjectProvider, "privilegeViewObjectProvider", connection.PrivilegeViewObjectProvider,
+                "privilegeRoutineObjectProvider", connection.PrivilegeRoutineObjectProvider
+            };
+            for (int i = 0; i < providers.Length; i += 2)
+                Console.WriteLine(providers[i] + ": " + Name(providers[i + 1]));
             Console.WriteLine("features signed up: " + connection.ListOfFeatures.Count + ", data types: " + connection.ListOfDataTypeFeatures.Count);
         }
 

@@ -1,10 +1,8 @@
 // Jobs for the object providers: script templates, identifiers, indexes, procedures and
-// functions, and the debugger commands. The host reaches a connection's object providers through
-// VSConnection's protected fields; Provider() reads them as the host's stand-in.
+// functions, and the debugger commands.
 using System;
 using System.Data;
 using System.Data.Common;
-using System.Reflection;
 using Microsoft.VisualStudio.Data;
 using Microsoft.VisualStudio.Data.AdoDotNet;
 
@@ -16,12 +14,6 @@ namespace Example
 {
     public static partial class Jobs
     {
-        /// <summary>A connection's object provider, as the host holds it.</summary>
-        private static T Provider<T>(VSConnection connection, string field)
-        {
-            return (T)typeof(VSConnection).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(connection);
-        }
-
         /// <summary>Runs an action and prints the error it ends with, if any.</summary>
         private static void Try(string what, Action action)
         {
@@ -76,7 +68,7 @@ namespace Example
         /// <summary>Indexes: every index, the indexes of one table by owner, and their columns.</summary>
         public static void Indexes(Context ctx, string[] args)
         {
-            VSIndex indexes = Provider<VSIndex>(ctx.Connection, "indexObjectProvider");
+            VSIndex indexes = ctx.Connection.IndexObjectProvider;
             Console.WriteLine("provider: " + indexes.GetType().Name);
             Try("GetDbObject()", () => Program.Print(indexes.GetDbObject()));
             Try("GetDbObject(informix, customer)", () => Program.Print(indexes.GetDbObject("informix", "customer")));
@@ -98,7 +90,7 @@ namespace Example
         /// </summary>
         public static void Procedures(Context ctx, string[] args)
         {
-            VSProc procs = Provider<VSProc>(ctx.Connection, "procFolderProvider");
+            VSProc procs = ctx.Connection.ProcFolderProvider;
             Console.WriteLine("provider: " + procs.GetType().Name);
             Try("GetDbObject(informix, add_customer)", () => Program.Print(procs.GetDbObject("informix", "add_customer")));
             Try("GetDbObjectDetails(informix, add_customer)", () => Program.Print(procs.GetDbObjectDetails("informix", "add_customer")));
@@ -131,7 +123,7 @@ namespace Example
         /// </summary>
         public static void Functions(Context ctx, string[] args)
         {
-            VSFunc funcs = Provider<VSFunc>(ctx.Connection, "funcFolderProvider");
+            VSFunc funcs = ctx.Connection.FuncFolderProvider;
             Console.WriteLine("provider: " + funcs.GetType().Name);
             Try("GetDbObjectDetails(informix, order_total_sum)", () => Program.Print(funcs.GetDbObjectDetails("informix", "order_total_sum")));
             Try("GetDbObjectDetails(informix, customer_orders), customized", () =>

@@ -79,6 +79,26 @@ namespace IBM.Data.Tools.Provider.Common
         {
         }
 
+        #region object providers, as the host reaches them
+        public VSObjectProvider TablesFolderProvider { get { return tablesFolderProvider; } }
+        public VSObjectProvider ViewsFolderProvider { get { return viewsFolderProvider; } }
+        public VSFunc FuncFolderProvider { get { return funcFolderProvider; } }
+        public VSProc ProcFolderProvider { get { return procFolderProvider; } }
+        public VSIndex IndexObjectProvider { get { return indexObjectProvider; } }
+        public VSObjectProvider PrimaryKeysObjectProvider { get { return primaryKeysObjectProvider; } }
+        public VSObjectProvider UniqueKeysObjectProvider { get { return uniqueKeysObjectProvider; } }
+        public VSObjectProvider ForeignKeysObjectProvider { get { return foreignKeysObjectProvider; } }
+        public VSObjectProvider ConstraintsObjectProvider { get { return constraintsObjectProvider; } }
+        public VSObjectProvider TriggerObjectProvider { get { return triggerObjectProvider; } }
+        public VSObjectProvider SchemaObjectProvider { get { return schemaObjectProvider; } }
+        public VSObjectProvider TablespaceObjectProvider { get { return tablespaceObjectProvider; } }
+        public VSObjectProvider PrivilegeUserObjectProvider { get { return privilegeUserObjectProvider; } }
+        public VSObjectProvider PrivilegeGroupObjectProvider { get { return privilegeGroupObjectProvider; } }
+        public VSObjectProvider PrivilegeTableObjectProvider { get { return privilegeTableObjectProvider; } }
+        public VSObjectProvider PrivilegeViewObjectProvider { get { return privilegeViewObjectProvider; } }
+        public VSObjectProvider PrivilegeRoutineObjectProvider { get { return privilegeRoutineObjectProvider; } }
+        #endregion
+
         /// <summary>The provider's connection this VSConnection works on.</summary>
         public DbConnection DbConnectionInst { get; private set; }
 
