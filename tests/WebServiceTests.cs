@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Microsoft.CSharp;
 using Microsoft.VisualStudio.Data.Host;
@@ -185,6 +186,17 @@ namespace Tests
             Assert.Contains("Imports IBM.Data.Informix", written);
             Assert.Contains("Public Class informix_customer", written);
             Assert.Contains("CommandText = \"INSERT INTO \"\"customer\"\"", written);
+            // Insert, Update and Delete take each column's value whole and under a name of its own.
+            MatchCollection methods = Regex.Matches(written, @"Function (?:Insert|Update|Delete)\(([^)]*)\)");
+            Assert.Equal(3, methods.Count);
+            foreach (Match method in methods)
+            {
+                List<string> names = new List<string>();
+                foreach (Match p in Regex.Matches(method.Groups[1].Value, @"ByVal (\w+) As"))
+                    names.Add(p.Groups[1].Value);
+                Assert.Equal(names.Count, new HashSet<string>(names).Count);
+                Assert.All(names, n => Assert.Matches("^(Original_|IsNull_)?(customer_num|fname|lname|company|city)_param$", n));
+            }
             Assert.Contains("Language=\"vb\" CodeBehind=\"~/App_Code/informix_customer.vb\"", File.ReadAllText(Path.Combine(site, "informix_customer.asmx")));
 
             File.WriteAllText(code, "kept");

@@ -72,9 +72,10 @@ namespace IBM.Data.Informix
             return "p" + parameterOrdinal.ToString();
         }
 
+        /// <summary>A column's parameter is named "@" + the column name.</summary>
         protected override string GetParameterName(string parameterName)
         {
-            return parameterName;
+            return "@" + parameterName;
         }
 
         protected override string GetParameterPlaceholder(int parameterOrdinal)
