@@ -164,6 +164,31 @@ namespace Tests
         }
 
         [Theory]
+        [InlineData(null)]
+        [InlineData("10.00.0000")]
+        public void ProceduresAreListedWithTheirLanguageAndRemarks(string version)
+        {
+            VSProc procs = Server.Connect(version).ProcFolderProvider;
+            Assert.Equal("informix|add_customer|add_customer|4|spl|Adds a customer and hands back its number.",
+                Cells(Rows(procs.GetDbObject()), "PROCSCHEMA", "PROCNAME", "SPECIFICNAME", "PARM_COUNT", "LANGUAGE", "REMARKS"));
+        }
+
+        [Fact]
+        public void FunctionsAreListedWithTheirReturnColumns()
+        {
+            VSConnection conn = Server.Connect();
+            // A function added to the server file, with no documentation row and no grant, is listed too.
+            conn.CreateCommand("insert into sysprocedures values ('no_doc', 'informix', 4, 'O', 0, 'f', null, null, 'I', 2, 0);"
+                + "insert into sysprocbody values (4, 'T', 1, 'create function informix.no_doc() returning integer as a, lvarchar(40) as b;"
+                + " return 1, ''x''; end function;')", CommandType.Text).DbCommandInst.ExecuteNonQuery();
+            VSFunc funcs = conn.FuncFolderProvider;
+
+            Assert.Equal("customer_orders|3|The orders of one customer since a date.;no_doc|2|NULL;order_total|1|Sum of the orders of one customer.",
+                Cells(Rows(funcs.GetDbObject()), "FUNCNAME", "RESULT_COLS", "REMARKS"));
+            Assert.Equal("order_total|order_total_sum|1", Cells(Rows(funcs.GetDbObject("informix", "order_total_sum")), "FUNCNAME", "SPECIFICNAME", "RESULT_COLS"));
+        }
+
+        [Theory]
         [InlineData(IfxType.Blob, true)]
         [InlineData(IfxType.Integer, false)]
         public void LargeParametersAreTheLobTypes(IfxType type, bool large)

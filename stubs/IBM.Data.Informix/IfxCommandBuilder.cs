@@ -35,6 +35,16 @@ namespace IBM.Data.Informix
             { "byte", IfxType.Blob }
         };
 
+        /// <summary>syscolumns.coltype of the base types; another type is an opaque one, 40.</summary>
+        private static readonly Dictionary<string, int> ColTypes = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "char", 0 }, { "character", 0 }, { "smallint", 1 }, { "integer", 2 }, { "int", 2 }, { "float", 3 },
+            { "double", 3 }, { "smallfloat", 4 }, { "real", 4 }, { "decimal", 5 }, { "dec", 5 }, { "numeric", 5 },
+            { "serial", 6 }, { "date", 7 }, { "money", 8 }, { "datetime", 10 }, { "byte", 11 }, { "text", 12 },
+            { "varchar", 13 }, { "interval", 14 }, { "nchar", 15 }, { "nvarchar", 16 }, { "int8", 17 }, { "serial8", 18 },
+            { "blob", 41 }, { "clob", 41 }, { "lvarchar", 43 }, { "boolean", 45 }, { "bigint", 52 }, { "bigserial", 53 }
+        };
+
         public IfxCommandBuilder(IfxDataAdapter adapter)
         {
             DataAdapter = adapter;
@@ -143,33 +153,75 @@ namespace IBM.Data.Informix
                     text.Append(reader.GetString(0));
             }
 
-            string body = text.ToString();
-            Match header = RoutineHeader.Match(body);
-            int close = header.Success ? ClosingParen(body, header.Index + header.Length) : -1;
-            if (close < 0)
+            List<string[]> parameters;
+            List<string> values;
+            if (!ReadRoutineText(text.ToString(), out parameters, out values))
                 throw new IfxException("ERROR [IX000] Cannot read the parameter list of " + command.CommandText + ".");
 
             command.Parameters.Clear();
+            if (values.Count == 1)
+                command.Parameters.Add(NewParameter("RETURN", values[0], ParameterDirection.ReturnValue));
+            foreach (string[] words in parameters)
+            {
+                string first = words[0].ToLowerInvariant();
+                ParameterDirection direction = first == "out" ? ParameterDirection.Output
+                    : first == "inout" ? ParameterDirection.InputOutput : ParameterDirection.Input;
+                command.Parameters.Add(NewParameter(words[1], words[2], direction));
+            }
+        }
+
+        /// <summary>
+        /// Reads a routine's text: each parameter as { direction as written or "", name, declared type },
+        /// and the declared types of its RETURNING list (without "as name"). False if the text has
+        /// no readable header.
+        /// </summary>
+        internal static bool ReadRoutineText(string body, out List<string[]> parameters, out List<string> values)
+        {
+            parameters = new List<string[]>();
+            values = new List<string>();
+            Match header = RoutineHeader.Match(body);
+            int close = header.Success ? ClosingParen(body, header.Index + header.Length) : -1;
+            if (close < 0)
+                return false;
             Match returning = Returning.Match(body.Substring(close + 1));
             if (returning.Success)
             {
-                List<string> values = SplitList(returning.Groups["list"].Value);
-                if (values.Count == 1)
-                    command.Parameters.Add(NewParameter("RETURN", values[0], ParameterDirection.ReturnValue));
+                foreach (string item in SplitList(returning.Groups["list"].Value))
+                    values.Add(Regex.Replace(item, @"\s+as\s+[^\s]+$", "", RegexOptions.IgnoreCase));
             }
             foreach (string item in SplitList(body.Substring(header.Index + header.Length, close - header.Index - header.Length)))
             {
                 string[] words = item.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
-                ParameterDirection direction = ParameterDirection.Input;
                 string first = words[0].ToLowerInvariant();
+                string direction = "";
                 if (words.Length == 2 && (first == "in" || first == "out" || first == "inout"))
                 {
-                    direction = first == "in" ? ParameterDirection.Input
-                        : first == "out" ? ParameterDirection.Output : ParameterDirection.InputOutput;
+                    direction = words[0];
                     words = words[1].Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
                 }
-                command.Parameters.Add(NewParameter(words[0], words.Length > 1 ? words[1] : "", direction));
+                parameters.Add(new string[] { direction, words[0], words.Length > 1 ? words[1] : "" });
             }
+            return true;
+        }
+
+        /// <summary>
+        /// The comma list of a routine's parameter types, or of its RETURNING list, read from its text:
+        /// type names without length or precision ("integer,date,decimal"), or their coltype numbers.
+        /// Null for text with no readable header.
+        /// </summary>
+        internal static string RoutineTypes(string body, bool returning, bool ids)
+        {
+            List<string[]> parameters;
+            List<string> values;
+            if (body == null || !ReadRoutineText(body, out parameters, out values))
+                return null;
+            List<string> types = returning ? values : parameters.ConvertAll(p => p[2]);
+            return string.Join(",", types.ConvertAll(declared =>
+            {
+                string name = Regex.Replace(Regex.Replace(declared, @"\([^)]*\)", " "), @"\s+", " ").Trim().ToLowerInvariant();
+                int id;
+                return !ids ? name : (ColTypes.TryGetValue(name.Split(' ')[0], out id) ? id : 40).ToString();
+            }).ToArray());
         }
 
         private static IfxParameter NewParameter(string name, string declaredType, ParameterDirection direction)

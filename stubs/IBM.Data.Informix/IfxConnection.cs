@@ -23,6 +23,7 @@ namespace IBM.Data.Informix
         static IfxConnection()
         {
             SqliteFunction.RegisterFunction(typeof(NvlFunction));
+            SqliteFunction.RegisterFunction(typeof(RoutineTypesFunction));
         }
 
         public IfxConnection()
@@ -203,6 +204,20 @@ namespace IBM.Data.Informix
             public override object Invoke(object[] args)
             {
                 return (args[0] == null || args[0] is DBNull) ? args[1] : args[0];
+            }
+        }
+
+        /// <summary>
+        /// ifx_routine_types(routine text, 'param_types' | 'param_ids' | 'ret_types' | 'ret_ids'): what
+        /// Informix's ifx_param_types(procid) and the like give; IfxCommand.Rewrite hands it the text.
+        /// </summary>
+        [SqliteFunction(Name = "ifx_routine_types", Arguments = 2, FuncType = FunctionType.Scalar)]
+        internal sealed class RoutineTypesFunction : SqliteFunction
+        {
+            public override object Invoke(object[] args)
+            {
+                string what = (string)args[1];
+                return (object)IfxCommandBuilder.RoutineTypes(args[0] as string, what.StartsWith("ret"), what.EndsWith("ids")) ?? DBNull.Value;
             }
         }
     }
