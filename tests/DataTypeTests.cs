@@ -95,9 +95,21 @@ namespace Tests
             Assert.Equal(new object[] { "BIGINT", "INT8", "SERIAL8" }, new ArrayList(longs.Keys).ToArray());
             Assert.Equal("IBMIfxInt8", longs["INT8"].GetType().Name);
 
-            // An unresolved name, and String (whose VARCHAR is not an Informix class), give every type.
+            SortedList strings = dataType._DotNetClassFactory("String");
+            Assert.Equal(new object[] { "BOOLEAN", "CHARACTER", "CLOB", "DBCLOB", "GRAPHIC", "INTERVAL", "LONG VARCHAR", "LONG VARGRAPHIC", "LVARCHAR", "NCHAR", "NVARCHAR", "TEXT", "VARCHAR", "VARGRAPHIC" }, new ArrayList(strings.Keys).ToArray());
+            Assert.Equal(254, ((VSDataType)strings["VARCHAR"]).Length);
+
+            SortedList decimals = dataType._DotNetClassFactory("System.Decimal");
+            Assert.Equal(new object[] { "DECIMAL", "MONEY" }, new ArrayList(decimals.Keys).ToArray());
+            Assert.Equal(31, ((VSDataType)decimals["DECIMAL"]).Precision);
+
+            SortedList bytes = dataType._DotNetClassFactory("Byte[]");
+            Assert.Equal(new object[] { "BLOB", "BYTE", "CHARACTER", "LONG VARCHAR", "VARCHAR" }, new ArrayList(bytes.Keys).ToArray());
+            foreach (string key in new string[] { "CHARACTER", "LONG VARCHAR", "VARCHAR" })
+                Assert.True(((VSDataType)bytes[key]).ForBitData);
+
+            // An unresolved name gives every type.
             Assert.Equal(all.Count, dataType._DotNetClassFactory("NoSuchType").Count);
-            Assert.Equal(all.Count, dataType._DotNetClassFactory("String").Count);
         }
 
         [Theory]

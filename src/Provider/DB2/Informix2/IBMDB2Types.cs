@@ -1,9 +1,9 @@
 using IBM.Data.Tools.DataType.Common;
 
-namespace IBM.Data.Tools.Provider.DB2
+namespace IBM.Data.Tools.Provider.DB2.Informix2
 {
     /// <summary>BIGINT.</summary>
-    public class IBMDB2BigInit : VSDataTypeDB2
+    public class IBMDB2BigInit : VSDataTypeIfx
     {
         public IBMDB2BigInit()
         {
@@ -14,7 +14,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>INTEGER (also created for INT).</summary>
-    public class IBMDB2Integer : VSDataTypeDB2
+    public class IBMDB2Integer : VSDataTypeIfx
     {
         public IBMDB2Integer()
         {
@@ -25,7 +25,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>An INTEGER column whose values the server generates.</summary>
-    public class IBMDB2Identity : VSDataTypeDB2
+    public class IBMDB2Identity : VSDataTypeIfx
     {
         public IBMDB2Identity()
         {
@@ -50,7 +50,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>SMALLINT.</summary>
-    public class IBMDB2SmallInit : VSDataTypeDB2
+    public class IBMDB2SmallInit : VSDataTypeIfx
     {
         public IBMDB2SmallInit()
         {
@@ -61,7 +61,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>DBCLOB, declared with its length and unit like CLOB, e.g. "DBCLOB(1M)".</summary>
-    public class IBMDB2DBClob : VSDataTypeDB2
+    public class IBMDB2DBClob : VSDataTypeIfx
     {
         public IBMDB2DBClob()
         {
@@ -77,7 +77,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>CHARACTER (also CHAR, and BINARY with ForBitData), e.g. "CHARACTER(10)".</summary>
-    public class IBMDB2Character : VSDataTypeDB2
+    public class IBMDB2Character : VSDataTypeIfx
     {
         public IBMDB2Character()
         {
@@ -89,7 +89,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>VARCHAR (also CHAR VARYING and CHARACTER VARYING), e.g. "VARCHAR(20)".</summary>
-    public class IBMDB2VarChar : VSDataTypeDB2
+    public class IBMDB2VarChar : VSDataTypeIfx
     {
         public IBMDB2VarChar()
         {
@@ -101,7 +101,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>LONG VARCHAR (LONG VARBINARY with ForBitData); declared without a length.</summary>
-    public class IBMDB2LongVarChar : VSDataTypeDB2
+    public class IBMDB2LongVarChar : VSDataTypeIfx
     {
         public IBMDB2LongVarChar()
         {
@@ -112,7 +112,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>LONG VARGRAPHIC; declared without a length.</summary>
-    public class IBMDB2LongVarGraphic : VSDataTypeDB2
+    public class IBMDB2LongVarGraphic : VSDataTypeIfx
     {
         public IBMDB2LongVarGraphic()
         {
@@ -122,7 +122,7 @@ namespace IBM.Data.Tools.Provider.DB2
         }
     }
 
-    /// <summary>VARBINARY, e.g. "VARBINARY(16)"; its values are bytes.</summary>
+    /// <summary>VARBINARY, e.g. "VARBINARY(16)".</summary>
     public class IBMDB2Varbinary : IBMBitClass
     {
         public IBMDB2Varbinary()
@@ -135,7 +135,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>GRAPHIC, e.g. "GRAPHIC(10)".</summary>
-    public class IBMDB2Graphic : VSDataTypeDB2
+    public class IBMDB2Graphic : VSDataTypeIfx
     {
         public IBMDB2Graphic()
         {
@@ -147,7 +147,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>VARGRAPHIC, e.g. "VARGRAPHIC(100)".</summary>
-    public class IBMDB2VarGraphic : VSDataTypeDB2
+    public class IBMDB2VarGraphic : VSDataTypeIfx
     {
         public IBMDB2VarGraphic()
         {
@@ -159,7 +159,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>DECIMAL (also DEC), e.g. "DECIMAL(10,2)"; bare while the precision is 0.</summary>
-    public class IBMDB2Decimal : VSDataTypeDB2
+    public class IBMDB2Decimal : VSDataTypeIfx
     {
         public IBMDB2Decimal()
         {
@@ -170,7 +170,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>NUMERIC, e.g. "NUMERIC(8,3)"; bare while the precision is 0.</summary>
-    public class IBMDB2Numeric : VSDataTypeDB2
+    public class IBMDB2Numeric : VSDataTypeIfx
     {
         public IBMDB2Numeric()
         {
@@ -181,7 +181,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>DATALINK, e.g. "DATALINK(200)".</summary>
-    public class IBMDB2Datalink : VSDataTypeDB2
+    public class IBMDB2Datalink : VSDataTypeIfx
     {
         public IBMDB2Datalink()
         {
@@ -193,7 +193,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>FLOAT, e.g. "FLOAT(53)": a precision without a scale.</summary>
-    public class IBMDB2Float : VSDataTypeDB2
+    public class IBMDB2Float : VSDataTypeIfx
     {
         public IBMDB2Float()
         {
@@ -209,7 +209,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>DECFLOAT, e.g. "DECFLOAT(34)": a precision without a scale.</summary>
-    public class IBMDB2DecFloat : VSDataTypeDB2
+    public class IBMDB2DecFloat : VSDataTypeIfx
     {
         public IBMDB2DecFloat()
         {
@@ -225,7 +225,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>DATE.</summary>
-    public class IBMDB2Date : VSDataTypeDB2
+    public class IBMDB2Date : VSDataTypeIfx
     {
         public IBMDB2Date()
         {
@@ -236,7 +236,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>TIME.</summary>
-    public class IBMDB2Time : VSDataTypeDB2
+    public class IBMDB2Time : VSDataTypeIfx
     {
         public IBMDB2Time()
         {
@@ -247,7 +247,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>TIMESTAMP (also TIMESTMP), e.g. "TIMESTAMP(6)": the precision is the fraction digits.</summary>
-    public class IBMDB2TimeStamp : VSDataTypeDB2
+    public class IBMDB2TimeStamp : VSDataTypeIfx
     {
         public IBMDB2TimeStamp()
         {
@@ -263,7 +263,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>REAL.</summary>
-    public class IBMDB2Real : VSDataTypeDB2
+    public class IBMDB2Real : VSDataTypeIfx
     {
         public IBMDB2Real()
         {
@@ -273,8 +273,8 @@ namespace IBM.Data.Tools.Provider.DB2
         }
     }
 
-    /// <summary>DOUBLE (also DOUBLE PRECISION in the DB2 family).</summary>
-    public class IBMDB2Double : VSDataTypeDB2
+    /// <summary>DOUBLE.</summary>
+    public class IBMDB2Double : VSDataTypeIfx
     {
         public IBMDB2Double()
         {
@@ -286,7 +286,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>ROWID.</summary>
-    public class IBMDB2RowId : VSDataTypeDB2
+    public class IBMDB2RowId : VSDataTypeIfx
     {
         public IBMDB2RowId()
         {
@@ -297,7 +297,7 @@ namespace IBM.Data.Tools.Provider.DB2
     }
 
     /// <summary>A user-defined type; DataTypeSchema holds its schema.</summary>
-    public class IBMDB2SpecialUDT : VSDataTypeDB2
+    public class IBMDB2SpecialUDT : VSDataTypeIfx
     {
         public IBMDB2SpecialUDT()
         {
