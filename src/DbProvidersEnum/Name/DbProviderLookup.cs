@@ -21,9 +21,8 @@ namespace DbProvidersEnum.Name
         throw new System.ArgumentNullException();
       string version = null;
       string assemblyName = null;
-      // Rows.Find works on the table's primary key, and the lookup is always for "IBM.Data.DB2"
-      // whatever providerName is passed.
-      DataRow row = providerTable.Rows.Find((object)"IBM.Data.DB2");
+      // Rows.Find works on the table's primary key, the provider's invariant name.
+      DataRow row = providerTable.Rows.Find((object)providerName);
       if (row == null)
         return version;
       object qualifiedName = row["AssemblyQualifiedName"];
@@ -55,7 +54,7 @@ namespace DbProvidersEnum.Name
         throw new System.ArgumentNullException();
       string version = null;
       string assemblyName = null;
-      DataRow row = providerTable.Rows.Find((object)"IBM.Data.DB2");
+      DataRow row = providerTable.Rows.Find((object)providerName);
       if (row == null)
         return version;
       object qualifiedName = row["AssemblyQualifiedName"];
@@ -70,8 +69,8 @@ namespace DbProvidersEnum.Name
       string fullName = assembly.FullName;
       string[] nameParts = fullName.ToString().Split(new char[] { ',' });
       // FullName is "Name, Version=x, Culture=..., PublicKeyToken=...", so element 1 is "
-      // Version=x" with its leading space and prefix; it is returned untrimmed.
-      version = nameParts[1];
+      // Version=x"; the number alone is returned.
+      version = nameParts[1].Trim().Substring("Version=".Length);
       return version;
     }
 
