@@ -204,6 +204,8 @@ namespace Tests
         {
             Assert.Equal(17, TypeMapping.Mapping.Count);
             Assert.Equal(typeof(string), TypeMapping.Mapping[IfxType.VarChar]);
+            Assert.Equal(typeof(string), TypeMapping.Mapping[IfxType.LVarChar]);
+            Assert.Equal(typeof(int), TypeMapping.Mapping[IfxType.Serial]);
         }
 
         [Theory]

@@ -103,6 +103,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ConfigureWebService_NoPassword_EveryMethodTakesThePromptedOne()
+        {
+            VSConnection conn = Server.Connect();
+            string site = OpenSite("cs");
+            IfxConnection noPassword = new IfxConnection("Database=" + ((IfxConnection)conn.DbConnectionInst).Database + ";Server=ids_stub;User ID=informix");
+            noPassword.Open();
+            IfxCommand command = new IfxCommand("select * from customer");
+            command.Connection = noPassword;
+
+            using (Answerer answerer = new Answerer(DialogResult.OK, DialogResult.OK, "secret"))
+            {
+                Assert.True(conn.MSWebServiceProvider.ConfigureWebService("informix", "customer", command));
+                Assert.Equal("prompt informix", answerer.Seen[1]);
+            }
+
+            MatchCollection strings = Regex.Matches(File.ReadAllText(Path.Combine(site, "App_Code", "informix_customer.cs")), "ConnectionString = \"([^\"]*)\"");
+            Assert.Equal(4, strings.Count);
+            foreach (Match m in strings)
+                Assert.Contains("password=secret", m.Groups[1].Value.ToLowerInvariant());
+        }
+
+        [Fact]
         public void ConfigureWebService_Cancel_WritesNothing()
         {
             VSConnection conn = Server.Connect();

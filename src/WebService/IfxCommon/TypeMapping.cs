@@ -32,11 +32,11 @@ namespace IBM.Data.Tools.WebService.IfxCommon
             ifxType.Add(IfxType.DateTimeStamp, typeof(TimeSpan));
             ifxType.Add(IfxType.Decimal, typeof(Decimal));
             ifxType.Add(IfxType.Double, typeof(Double));
-            ifxType.Add(IfxType.LVarChar, typeof(byte[]));
+            ifxType.Add(IfxType.LVarChar, typeof(string));
             ifxType.Add(IfxType.Integer, typeof(Int32));
-            ifxType.Add(IfxType.Float, typeof(float));
+            ifxType.Add(IfxType.Float, typeof(Double));
             ifxType.Add(IfxType.SmallInt, typeof(Int16));
-            ifxType.Add(IfxType.Serial, typeof(byte[]));
+            ifxType.Add(IfxType.Serial, typeof(Int32));
             ifxType.Add(IfxType.Text, typeof(string));
             ifxType.Add(IfxType.VarChar, typeof(string));
             ifxType.Add(IfxType.MonetaryVariableLength, typeof(Decimal));

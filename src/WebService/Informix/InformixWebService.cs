@@ -393,6 +393,14 @@ namespace IBM.Data.Tools.WebService.Informix
 						if (DialogResult.OK == prompt.ShowDialog())
 						{
 							adapter.SelectCommand.Connection = (IfxConnection)prompt.DbConn;
+							// The builder's commands embed their own connection string, so they
+							// take the new connection too.
+							if (adapter.InsertCommand != null)
+								adapter.InsertCommand.Connection = adapter.SelectCommand.Connection;
+							if (adapter.UpdateCommand != null)
+								adapter.UpdateCommand.Connection = adapter.SelectCommand.Connection;
+							if (adapter.DeleteCommand != null)
+								adapter.DeleteCommand.Connection = adapter.SelectCommand.Connection;
 						}
 					}
 				}
@@ -1719,7 +1727,7 @@ namespace IBM.Data.Tools.WebService.Informix
 
 							if (parameter.ArrayLength > 0)
 							{
-								method.Statements.Add(new CodeSnippetExpression(string.Format("ifxDataAdapter1.SelectCommand.Parameters.Add(\"{0}\", IfxType.{1}).ArrayLength = " + Convert.ToString(parameter.ArrayLength), parameter.ParameterName, parameter.IfxType, parameter.ParameterName.Replace("@", "") + "_param")));
+								method.Statements.Add(new CodeSnippetExpression(string.Format("ifxDataAdapter1.SelectCommand.Parameters[\"{0}\"].ArrayLength = " + Convert.ToString(parameter.ArrayLength), parameter.ParameterName, parameter.IfxType, parameter.ParameterName.Replace("@", "") + "_param")));
 							}
 						}
 					}
