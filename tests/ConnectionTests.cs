@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.Common;
+using System.Diagnostics;
 using Microsoft.VisualStudio.Data;
 using Mono.Data.Sqlite;
 using IBM.Data.Informix;
@@ -127,6 +128,11 @@ namespace Tests
             bool ok = NewProvider(is3002).TestConn(Server.ConnectionString(path), out error);
 
             Assert.Equal(exists, ok);
+            // The tested connection is let go: no file handle of this process is left on the server file.
+            ProcessStartInfo fds = new ProcessStartInfo("ls", "-l /proc/" + Process.GetCurrentProcess().Id + "/fd");
+            fds.UseShellExecute = false;
+            fds.RedirectStandardOutput = true;
+            Assert.DoesNotContain(path, Process.Start(fds).StandardOutput.ReadToEnd());
             if (exists)
                 Assert.Null(error);
             else
@@ -159,11 +165,11 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("Char", DbType.StringFixedLength)]
-        [InlineData("Integer", DbType.Int32)]
-        public void ConvertToDbType3002_MapsTheIfxType(string name, DbType expected)
+        [InlineData(false, "Char", DbType.StringFixedLength)]
+        [InlineData(true, "Integer", DbType.Int32)]
+        public void ConvertToDbType_MapsTheIfxType(bool is3002, string name, DbType expected)
         {
-            Assert.Equal(expected, new IfxVSCommonProvider3002().ConvertToDbType(name));
+            Assert.Equal(expected, NewProvider(is3002).ConvertToDbType(name));
         }
 
         [Theory]
@@ -315,7 +321,8 @@ namespace Tests
         [InlineData("MONEY", DbType.Currency, "System.Decimal")]
         [InlineData("SERIAL", DbType.Int32, "System.Int32")]
         [InlineData("DATETIME", DbType.String, "System.String")]
-        [InlineData("SMALLFLOAT", DbType.Single, "System.Double")]
+        [InlineData("SMALLFLOAT", DbType.Single, "System.Single")]
+        [InlineData("INT8", DbType.Int64, "System.Int64")]
         [InlineData("INTERVAL", DbType.String, "System.TimeSpan")]
         public void GetProviderDBTypeAndGetFrameworkType_MapServerTypeNames(string name, DbType dbType, string fwType)
         {
@@ -338,6 +345,7 @@ namespace Tests
         [InlineData("Char", 10, "CHARACTER(10)")]
         [InlineData("Integer", 4, "INTEGER")]
         [InlineData("VarChar", 0, "VARCHAR")]
+        [InlineData("Date", 4, "DATE")]
         [InlineData(null, 10, "VARCHAR(254)")]
         public void GetCastAsStringForType_NamesTheParametersType(string ifxType, int size, string expected)
         {

@@ -71,7 +71,8 @@ namespace Tests
         [Theory]
         [InlineData("SERIAL8", typeof(long), "long", IfxType.BigInt, "IBM.Data.Informix.IfxType.BigInt", "BIGINT")]
         [InlineData("CHAR(10) FOR BIT DATA", typeof(string), "string", IfxType.Binary, "Binary", "VARCHAR")]
-        [InlineData("LONG VARCHAR FOR BIT DATA", typeof(string), "string", IfxType.LongVarBinary, "LongVarBinary", "LONG VARGRAPHIC")]
+        [InlineData("LONG VARCHAR FOR BIT DATA", typeof(string), "string", IfxType.LongVarBinary, "LongVarBinary", "LONG VARBINARY")]
+        [InlineData("FLOAT", typeof(double), "double", IfxType.Float, "IBM.Data.Informix.IfxType.Float", "FLOAT")]
         public void DataTypes_LookupsOfTheInformixDataType(string name, Type system, string shown, IfxType code, string codeText, string back)
         {
             VSDataType dataType = Connect();
@@ -149,6 +150,7 @@ namespace Tests
         [InlineData("TIME", "10:20:30", typeof(TimeSpan), "10:20:30")]
         [InlineData("BLOB", "hi", typeof(byte[]), "hi")]
         [InlineData("VARCHAR", "abc", typeof(string), "abc")]
+        [InlineData("CLOB", "abc", typeof(string), "abc")]
         [InlineData("DOUBLE PRECISION", "x", null, null)]
         public void TypeDecl_ValueConversion(string name, string text, Type valueType, string back)
         {

@@ -78,6 +78,7 @@ namespace Tests
         [InlineData("Table", "informix|Order Lines", DataObjectIdentifierFormat.None, "informix.Order Lines")]
         [InlineData("Procedure", "informix|add_customer|add_customer", DataObjectIdentifierFormat.WithQuotes, "informix.add_customer")]
         [InlineData("Procedure", "informix|add_customer|add_customer", DataObjectIdentifierFormat.ForDisplay, "add_customer")]
+        [InlineData("Procedure", "add_customer", DataObjectIdentifierFormat.ForDisplay, "add_customer")]
         public void IdentifiersConvertToText(string type, string parts, DataObjectIdentifierFormat format, string expected)
         {
             AdoDotNetObjectIdentifierConverter converter = Server.Connect().GetObjectIdentifierConvertor(new DataConnection());
@@ -229,6 +230,27 @@ namespace Tests
             DataTable table = funcs.GetVSDataTableDetails(funcs.GetDbObjectDetails("informix", specificName));
             Assert.Equal(expected, Cells(table, "PARMNAME", "TYPENAME", "ROWTYPE", "LENGTH", "SCALE"));
             Assert.NotNull(table.Columns["SOURCETYPE"]);
+        }
+
+        [Fact]
+        public void ReturnTypesEndingInSecondOrSerial8AreParsedWhole()
+        {
+            VSConnection conn = Server.Connect();
+            conn.CreateCommand("insert into sysprocedures values ('stamps', 'informix', 5, 'O', 1, 'f', null, null, 'I', 2, 0);"
+                + "insert into sysprocbody values (5, 'T', 1, 'create function informix.stamps(p_at datetime year to second)"
+                + " returning serial8 as id, integer, datetime year to second as at; return 1, 2, p_at; end function;')", CommandType.Text).DbCommandInst.ExecuteNonQuery();
+            VSFunc funcs = conn.FuncFolderProvider;
+
+            Assert.Equal("p_at|datetime year to second|IN;id|serial8|R;<expression>|integer|R;at|datetime year to second|R",
+                Cells(Rows(funcs.GetDbObjectDetails("informix", "stamps")), "PARMNAME", "TYPENAME", "ROWTYPE"));
+        }
+
+        [Fact]
+        public void RoutineDetailsWithNoFilterAreListed()
+        {
+            VSConnection conn = Server.Connect();
+            Assert.NotEqual(0, Rows(conn.FuncFolderProvider.GetDbObjectDetails()).Rows.Count);
+            Assert.NotEqual(0, Rows(conn.ProcFolderProvider.GetDbObjectDetails()).Rows.Count);
         }
 
         [Fact]

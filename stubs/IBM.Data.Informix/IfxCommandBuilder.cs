@@ -206,7 +206,7 @@ namespace IBM.Data.Informix
 
         /// <summary>
         /// The comma list of a routine's parameter types, or of its RETURNING list, read from its text:
-        /// type names without length or precision ("integer,date,decimal"), or their coltype numbers.
+        /// type names with their length or precision ("integer,date,decimal(8,2)"), or their coltype numbers.
         /// Null for text with no readable header.
         /// </summary>
         internal static string RoutineTypes(string body, bool returning, bool ids)
@@ -218,9 +218,9 @@ namespace IBM.Data.Informix
             List<string> types = returning ? values : parameters.ConvertAll(p => p[2]);
             return string.Join(",", types.ConvertAll(declared =>
             {
-                string name = Regex.Replace(Regex.Replace(declared, @"\([^)]*\)", " "), @"\s+", " ").Trim().ToLowerInvariant();
+                string name = Regex.Replace(declared, @"\s+", " ").Trim().ToLowerInvariant();
                 int id;
-                return !ids ? name : (ColTypes.TryGetValue(name.Split(' ')[0], out id) ? id : 40).ToString();
+                return !ids ? name : (ColTypes.TryGetValue(name.Split(' ', '(')[0], out id) ? id : 40).ToString();
             }).ToArray());
         }
 

@@ -71,9 +71,10 @@ namespace IBM.Data.Tools.Provider.Informix
         {
             string routinePartsTableName;
 
-            if (filter == null)
+            // With no filter, every routine is taken, so both where clauses stay complete.
+            if (filter == null || filter.Length == 0)
             {
-                filter = "";
+                filter = "1 = 1 ";
             }
 
             // associate functions and their parameters

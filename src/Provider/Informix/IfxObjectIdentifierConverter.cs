@@ -29,10 +29,9 @@ namespace IBM.Data.Tools.Provider.Informix
             // type falls through to the base formatting below.
             if (string.Compare(typeName, "Procedure", false) == 0)
             {
-                // For display only the second part is shown, so a display request needs at least
-                // two parts or it throws.
+                // For display only the second part is shown, or the only part of a one-part name.
                 if (forDisplay)
-                    result = identifierParts[1];
+                    result = identifierParts[identifierParts.Length > 1 ? 1 : 0];
                 else if (identifierParts.Length == 3)
                 {
                     // A three-part procedure identifier records its schema and name in shared

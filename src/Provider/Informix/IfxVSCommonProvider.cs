@@ -235,9 +235,7 @@ namespace IBM.Data.Tools.Provider.Informix
             {
                 throw new VSDataTypeException("Could not ConvertToIfxType", e);
             }
-            // The numeric IfxType value is cast straight to DbType, so the result is only
-            // meaningful where the two enums share values.
-            return (DbType)ifxType;
+            return ifxType.GetDbType();
         }
 
 
@@ -380,11 +378,12 @@ namespace IBM.Data.Tools.Provider.Informix
             bool wasSuccess = false;
             try
             {
-                // If Open throws, this connection is never closed or disposed here.
-                IfxConnection testConn = new IfxConnection(connStr);
-                testConn.Open();
-                testConn.Close();
-                wasSuccess = true;
+                using (IfxConnection testConn = new IfxConnection(connStr))
+                {
+                    testConn.Open();
+                    testConn.Close();
+                    wasSuccess = true;
+                }
             }
             catch (IfxException ifxExc)
             {

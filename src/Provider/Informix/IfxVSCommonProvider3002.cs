@@ -415,9 +415,11 @@ namespace IBM.Data.Tools.Provider.Informix
             {
                 // A malformed connection string throws from this constructor, not from Open. It is
                 // still caught below and reported the same way.
-                IfxConnection info = new IfxConnection(connStr);
-                info.Open();
-                bRc = true;
+                using (IfxConnection info = new IfxConnection(connStr))
+                {
+                    info.Open();
+                    bRc = true;
+                }
             }
             catch (IfxException ie)
             {

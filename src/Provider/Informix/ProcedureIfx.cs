@@ -192,11 +192,11 @@ namespace IBM.Data.Tools.Provider.Informix
             {
                 string routineParameterTable;
 
-                // A null filter becomes empty text before being passed on, so the parameter table
-                // is built unfiltered.
-                if (extraFilter == null)
+                // A null or empty filter becomes a condition that always holds, so the parameter
+                // table is built unfiltered.
+                if (extraFilter == null || extraFilter.Length == 0)
                 {
-                    extraFilter = "";
+                    extraFilter = "1 = 1 ";
                 }
 
                 RoutineIfx.BuildRoutineParameterTable(this.DbConnection, extraFilter, out routineParameterTable);

@@ -82,7 +82,7 @@ namespace IBM.Data.Tools.Provider.Informix
         {
             string routineParameterTable;
 
-            RoutineIfx1170.BuildRoutineParameterTable(this.DbConnection, extraFilter ?? "", out routineParameterTable);
+            RoutineIfx1170.BuildRoutineParameterTable(this.DbConnection, string.IsNullOrEmpty(extraFilter) ? "1 = 1 " : extraFilter, out routineParameterTable);
 
             return ("SELECT \n" +
                 "    owner as \"PROCSCHEMA\",  \n" +

@@ -174,9 +174,9 @@ namespace IBM.Data.Tools.Provider.Informix
                             } else {
                               ret_types = q_reader.GetString(1);
                               if (ret_types.Length > 0) {
-                                  // Example: ret_types "integer,char(10)" splits into 2 pieces, so
-                                  // numRetCols becomes 2.
-                                  s_toks = Regex.Split(ret_types, ",");
+                                  // Example: ret_types "integer,decimal(8,2)" splits into 2 pieces,
+                                  // so numRetCols becomes 2; a comma inside parentheses does not split.
+                                  s_toks = Regex.Split(ret_types, @",(?![^(]*\))");
                                   p_numRetCols.Value = s_toks.Length;
 
                                   // do the update:
@@ -592,12 +592,12 @@ namespace IBM.Data.Tools.Provider.Informix
                                 p_as_locator.Value = "N";
                             }
 
-                            // The check tests whether any column name exists, not one for index i;
-                            // if only some columns are named, indexing by i can fall outside
-                            // ColumnName and throw.
-                            if (grpColl["ColumnName"].Captures.Count > 0) {
+                            // The name is read from this return column's own text, so a column
+                            // without "as name" gets "<expression>" even when others are named.
+                            mc3 = new Regex(RoutinePatterns.ReturnColumnPattern).Match(grpColl["ReturnColumn"].Captures[i].Value);
+                            if (mc3.Groups["ColumnName"].Captures.Count > 0) {
                                 p_parmname.Value =
-                                    grpColl["ColumnName"].Captures[i].Value;
+                                    mc3.Groups["ColumnName"].Value;
                             } else {
                                 p_parmname.Value = "<expression>";
                             }

@@ -111,10 +111,10 @@ namespace IBM.Data.Tools.Provider.Informix {
                         rettypes = reader.GetString(1);
                     }
                     if (rettypes.Length != 0) {
-                        // The return column count is the number of comma-separated pieces. For
-                        // example, "integer,char" gives 2. A null or empty ret_types leaves
-                        // numRetCols at the 0 set by the select.
-                        String[] matches = Regex.Split(rettypes, ",");
+                        // The return column count is the number of comma-separated pieces, a
+                        // comma inside parentheses not counting. For example, "integer,decimal(8,2)"
+                        // gives 2. A null or empty ret_types leaves numRetCols at the 0 set by the select.
+                        String[] matches = Regex.Split(rettypes, @",(?![^(]*\))");
                         retColsParam.Value = matches.Length;
                         commandUpdate.ExecuteNonQuery();
                     }
@@ -425,7 +425,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                         }
 
                         // get the value for params out as well.
-                        String[] parms = Regex.Split(rettypesstr, ",");
+                        String[] parms = Regex.Split(rettypesstr, @",(?![^(]*\))");
                         // A LIKE type is resolved by position. The type list must have at least
                         // numparams + 1 comma-separated entries, or the index throws and the whole
                         // build is rethrown.
@@ -485,11 +485,11 @@ namespace IBM.Data.Tools.Provider.Informix {
                     else
                         as_locator.Value = "N";
 
-                    // If no column names were captured at all, every return column is named
-                    // "<expression>". Otherwise the name is taken by the same index as the column
-                    // type.
-                    if (gc2["ColumnName"].Captures.Count > 0)
-                        parmname.Value = gc2["ColumnName"].Captures[retcol].Value;
+                    // The name is read from this return column's own text; a column without
+                    // "as name" is named "<expression>".
+                    results = new Regex(RoutinePatterns.ReturnColumnPattern).Match(gc2["ReturnColumn"].Captures[retcol].Value).Groups;
+                    if (results["ColumnName"].Captures.Count > 0)
+                        parmname.Value = results["ColumnName"].Value;
                     else
                         parmname.Value = "<expression>";
 

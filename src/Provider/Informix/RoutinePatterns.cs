@@ -45,9 +45,9 @@ namespace IBM.Data.Tools.Provider.Informix
         
         /// <summary>
         /// Likewise the whitespace binds only DOUBLE and PRECISION; alternatives are tried left to
-        /// right, so INT8 is listed before INT.
+        /// right, so INT8 is listed before INT and SERIAL8 before SERIAL.
         /// </summary>
-        internal static string NumericTypePattern = "DECIMAL|DEC|NUMERIC|MONEY|SMALLINT|INTEGER|INT8|INT|SERIAL|SERIAL8|FLOAT|DOUBLE" + RequiredWhitespacePattern + "PRECISION|SMALLFLOAT|REAL";
+        internal static string NumericTypePattern = "DECIMAL|DEC|NUMERIC|MONEY|SMALLINT|INTEGER|INT8|INT|SERIAL8|SERIAL|FLOAT|DOUBLE" + RequiredWhitespacePattern + "PRECISION|SMALLFLOAT|REAL";
         
         /// <summary>
         /// The case-insensitive flag set here stays on for the rest of the enclosing group.
@@ -80,18 +80,18 @@ namespace IBM.Data.Tools.Provider.Informix
         /// </summary>
         internal static string OptionalLengthArgsPattern = "(?:" + OptionalWhitespacePattern + PrecisionArgPattern + "|" + PrecisionScaleArgsPattern + "){0,1}";
         
-        internal static string DateTimeFieldPattern = "(?:YEAR|MONTH|DAY|HOUR|MINUTE|FRACTION)";
+        internal static string DateTimeFieldPattern = "(?:YEAR|MONTH|DAY|HOUR|MINUTE|SECOND|FRACTION)";
         
         /// <summary>
         /// Matches forms such as "datetime year to fraction(3)", where 3 is captured as Scale.
         /// </summary>
-        internal static string DateTimeTypePattern = "(?i)(datetime" + RequiredWhitespacePattern + DateTimeFieldPattern + RequiredWhitespacePattern + "TO" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalWhitespacePattern + OptionalScaleArgPattern + ")";
+        internal static string DateTimeTypePattern = "(?i)(datetime" + RequiredWhitespacePattern + DateTimeFieldPattern + RequiredWhitespacePattern + "TO" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalScaleArgPattern + ")";
         
         /// <summary>
         /// Interval also allows a precision after the first field, as in "interval day(3) to
         /// second".
         /// </summary>
-        internal static string IntervalTypePattern = "(?i)(interval" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalWhitespacePattern + OptionalPrecisionArgPattern + OptionalWhitespacePattern + "TO" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalWhitespacePattern + OptionalScaleArgPattern + ")";
+        internal static string IntervalTypePattern = "(?i)(interval" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalWhitespacePattern + OptionalPrecisionArgPattern + OptionalWhitespacePattern + "TO" + RequiredWhitespacePattern + DateTimeFieldPattern + OptionalScaleArgPattern + ")";
         
         internal static string DateTimeOrIntervalPattern = "(?:" + DateTimeTypePattern + "|" + IntervalTypePattern + ")";
         

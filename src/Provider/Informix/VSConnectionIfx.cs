@@ -419,6 +419,8 @@ namespace IBM.Data.Tools.Provider.Informix
           outObj = DbType.Int32;
           break;
         case "BIGINT":
+        case "INT8":
+        case "SERIAL8":
           outObj = DbType.Int64;
           break;
         #endregion
@@ -589,6 +591,8 @@ namespace IBM.Data.Tools.Provider.Informix
           outObj = typeof(short);
           break;
         case "BIGINT":
+        case "INT8":
+        case "SERIAL8":
           outObj = typeof(long);
           break;
         #endregion
@@ -625,8 +629,7 @@ namespace IBM.Data.Tools.Provider.Informix
           outObj = "System.Single";
           break;
         case "SMALLFLOAT":
-          // SMALLFLOAT maps to double here but to DbType.Single in GetProviderDBType.
-          outObj = typeof(double);
+          outObj = typeof(float);
           break;
         case "DECFLOAT":
           outObj = typeof(decimal);
@@ -727,8 +730,8 @@ namespace IBM.Data.Tools.Provider.Informix
         IfxParameter ifxParm = parm.DbParameterInst as IfxParameter;
         if (ifxParm != null)
         {
-          // The base type name is mapped from the IfxType. Fixed-size numeric types are used as
-          // they are; every other type gets the parameter Size appended. For example, a Char
+          // The base type name is mapped from the IfxType. Fixed-size numeric, float and date
+          // types are used as they are; every other type gets the parameter Size appended. For example, a Char
           // parameter of size 10 might give "CHAR(10)".
           str = base.VsDataTypeInst._GetDB2TypeFromIBMDataDB2DtypeEnum(ifxParm.IfxType);
           IfxType type = ifxParm.IfxType;
@@ -736,11 +739,15 @@ namespace IBM.Data.Tools.Provider.Informix
           {
             case IfxType.SmallInt:
             case IfxType.Integer:
+            case IfxType.BigInt:
             case IfxType.Double:
             case IfxType.Decimal:
             case IfxType.Int8:
             case IfxType.Serial8:
             case IfxType.Serial:
+            case IfxType.Date:
+            case IfxType.Float:
+            case IfxType.SmallFloat:
               break;
             default:
               str = str + "(" + ifxParm.Size + ")";

@@ -108,6 +108,9 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 				return null;
 			if(iSeriesParam.Value.Equals(DBNull.Value))
 				return null;
+			// A clob inherits this method, and its value is text already.
+			if(iSeriesParam.Value is string)
+				return (string)iSeriesParam.Value;
             // This is the inverse of ConvertValue. Bytes that are not valid UTF-8 come back with
             // replacement characters, so the text will not round-trip to the same bytes.
             return UTF8Encoding.UTF8.GetString((Byte[])iSeriesParam.Value);
@@ -148,8 +151,8 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 		}
 	}
 	/// <summary>
-	/// Inherits ConvertToString from the blob class, so a clob parameter value is still cast to a
-	/// byte array and decoded as UTF-8.
+	/// Inherits ConvertToString from the blob class, which hands a text value back as it is and
+	/// decodes a byte array as UTF-8.
 	/// </summary>
 	public class IBMDB2Clob: IBMDB2Blob
 	{

@@ -277,7 +277,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             else if (type.Equals(SQL_TYPE_DEC))
                 return typeof(decimal);
             else if (type.Equals(SQL_TYPE_FLOAT))
-                return typeof(float);
+                return typeof(double);
             else if (type.Equals(SQL_TYPE_DATE))
                 return typeof(DateTime);
             else if (type.Equals(SQL_TYPE_TIME))
@@ -575,7 +575,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             else if (type.Equals(SQL_TYPE_DEC))
                 return "Decimal";
             else if (type.Equals(SQL_TYPE_FLOAT))
-                return "float";
+                return "double";
             else if (type.Equals(SQL_TYPE_DATE))
                 return "DateTime";
             else if (type.Equals(SQL_TYPE_TIME))
@@ -738,12 +738,12 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             // Non-LONG names with BIT, such as "CHAR(10) FOR BIT DATA", give Binary.
             if (type.IndexOf("BIT") != -1)
             {
-                // The CHAR prefix is tested before the varying prefixes. Any name starting with
-                // the CHAR constant returns Binary, even if a varying test would also match.
-                if (type.StartsWith(SQL_TYPE_CHAR) || type.StartsWith(SQL_TYPE_CHARACTER))
-                    return IfxType.Binary;
+                // The varying prefixes are tested before the CHAR prefix, which "CHAR VARYING" and
+                // "CHARACTER VARYING" also start with.
                 if (type.StartsWith(SQL_TYPE_VARCHAR) || type.StartsWith(SQL_TYPE_CHAR_VARYING) || type.StartsWith(SQL_TYPE_CHAR2_VARYING))
                     return IfxType.VarBinary;
+                if (type.StartsWith(SQL_TYPE_CHAR) || type.StartsWith(SQL_TYPE_CHARACTER))
+                    return IfxType.Binary;
             }
 
             //default value
@@ -783,9 +783,9 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             else if (type.Equals(IfxType.LongVarGraphic))
                 return SQL_TYPE_LONGVARGRAPHIC;
             else if (type.Equals(IfxType.VarBinary))
-                return SQL_TYPE_LONGVARCHAR;
+                return SQL_TYPE_VARBINARY;
             else if (type.Equals(IfxType.LongVarBinary))
-                return SQL_TYPE_LONGVARGRAPHIC;
+                return SQL_TYPE_LONGVARBINARY;
             else if (type.Equals(IfxType.Decimal))
                 return SQL_TYPE_DECIMAL;
             else if (type.Equals(IfxType.Numeric))
