@@ -208,6 +208,7 @@ namespace Tests
             Assert.Equal(typeof(string), TypeMapping.Mapping[IfxType.VarChar]);
             Assert.Equal(typeof(string), TypeMapping.Mapping[IfxType.LVarChar]);
             Assert.Equal(typeof(int), TypeMapping.Mapping[IfxType.Serial]);
+            Assert.Equal(typeof(double), TypeMapping.Mapping[IfxType.Float]);
         }
 
         [Theory]
