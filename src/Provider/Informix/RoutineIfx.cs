@@ -176,7 +176,7 @@ namespace IBM.Data.Tools.Provider.Informix
                               if (ret_types.Length > 0) {
                                   // Example: ret_types "integer,decimal(8,2)" splits into 2 pieces,
                                   // so numRetCols becomes 2; a comma inside parentheses does not split.
-                                  s_toks = Regex.Split(ret_types, @",(?![^(]*\))");
+                                  s_toks = Regex.Split(ret_types, RoutinePatterns.TypeListSeparatorPattern);
                                   p_numRetCols.Value = s_toks.Length;
 
                                   // do the update:

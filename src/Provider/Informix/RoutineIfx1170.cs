@@ -114,7 +114,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                         // The return column count is the number of comma-separated pieces, a
                         // comma inside parentheses not counting. For example, "integer,decimal(8,2)"
                         // gives 2. A null or empty ret_types leaves numRetCols at the 0 set by the select.
-                        String[] matches = Regex.Split(rettypes, @",(?![^(]*\))");
+                        String[] matches = Regex.Split(rettypes, RoutinePatterns.TypeListSeparatorPattern);
                         retColsParam.Value = matches.Length;
                         commandUpdate.ExecuteNonQuery();
                     }
@@ -425,7 +425,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                         }
 
                         // get the value for params out as well.
-                        String[] parms = Regex.Split(rettypesstr, @",(?![^(]*\))");
+                        String[] parms = Regex.Split(rettypesstr, RoutinePatterns.TypeListSeparatorPattern);
                         // A LIKE type is resolved by position. The type list must have at least
                         // numparams + 1 comma-separated entries, or the index throws and the whole
                         // build is rethrown.

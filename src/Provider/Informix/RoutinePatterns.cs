@@ -56,6 +56,12 @@ namespace IBM.Data.Tools.Provider.Informix
         
         internal static string LobTypePattern = "BLOB|CLOB";
 
+        /// <summary>
+        /// A comma between the types of a type list such as "integer,decimal(8,2)"; a comma inside
+        /// parentheses does not separate.
+        /// </summary>
+        internal static string TypeListSeparatorPattern = @",(?![^(]*\))";
+
         internal static string LargeObjectTypePattern = LobTypePattern + "|" + ByteTextTypePattern;
 
         internal static string PrecisionPattern = @"(?<Precision>\d+)";

@@ -731,8 +731,8 @@ namespace IBM.Data.Tools.Provider.Informix
         if (ifxParm != null)
         {
           // The base type name is mapped from the IfxType. Fixed-size numeric, float and date
-          // types are used as they are; every other type gets the parameter Size appended. For example, a Char
-          // parameter of size 10 might give "CHAR(10)".
+          // types are used as they are; every other type gets the parameter Size appended. For
+          // example, a Char parameter of size 10 might give "CHAR(10)".
           str = base.VsDataTypeInst._GetDB2TypeFromIBMDataDB2DtypeEnum(ifxParm.IfxType);
           IfxType type = ifxParm.IfxType;
           switch (type)
