@@ -36,12 +36,11 @@ namespace IBM.Data.Tools.Provider.Informix
                     throw new ArgumentException("GetDbObjectDetails");
                 }
 
-                string extraFilter = "";
                 // Single quotes are doubled so a name such as O'Neil stays inside its SQL literal.
                 // The leading " AND" is needed because this text is appended directly after the
                 // join conditions. Here the schema is matched against the table owner (t2), not
                 // the index owner.
-                extraFilter = " AND t2.owner='" + schemaName.Replace("'", "''") + "' AND t2.tabname = '" + uniqueName.Replace("'", "''") + "'";
+                string extraFilter = " AND t2.owner='" + schemaName.Replace("'", "''") + "' AND t2.tabname = '" + uniqueName.Replace("'", "''") + "'";
 
                 return GetSQLCommand(GetDbObjectDetailsSQL(extraFilter));
             }
@@ -55,13 +54,12 @@ namespace IBM.Data.Tools.Provider.Informix
             /// <returns></returns>
             private string GetDbObjectDetailsSQL(string whereclause)
             {
-                string sql = "";
                 // Each index row is joined to the columns of its table and kept only when that
                 // column's number appears in part1 through part16, so an index gives one row per
                 // key column. Rows for one index therefore repeat the index fields. The
                 // whereclause text is appended after this join condition and must begin with its
                 // own AND.
-                sql = "SELECT "
+                return "SELECT "
                     + "TRIM(t1.owner) as INDSCHEMA,"
                     + "t1.idxname as INDNAME, "
                     + "TRIM(t2.owner) as TABSCHEMA,"
@@ -88,8 +86,6 @@ namespace IBM.Data.Tools.Provider.Informix
                                       "part11, part12, part13, part14, part15, part16) "
                   + whereclause
                   ;
-
-                return sql;
             }
             #endregion
 
@@ -123,7 +119,7 @@ namespace IBM.Data.Tools.Provider.Informix
             public override VSCommand GetDbObject(string schemaName, string uniqueName)
             {
                 string filter = null;
-                string exclusion = null;
+                string sql = null;
                 int x;
 
                 if ((schemaName == null) || (schemaName.Length == 0) || (uniqueName == null) || (uniqueName.Length == 0))
@@ -141,7 +137,7 @@ namespace IBM.Data.Tools.Provider.Informix
                 // returns one scalar value. A part value of 0 adds ''. For example, part1=2,
                 // part2=5 and part3..part16=0 give "colA colB". The first name has no leading
                 // space; later names get one.
-                exclusion = ("SELECT "
+                sql = ("SELECT "
                         + "TRIM(t1.owner) as INDSCHEMA, t1.idxname as INDNAME,  "
                         + "TRIM(t2.owner) as TABSCHEMA,  t2.tabname as TABNAME,  "
                         + "(select (CASE WHEN (part1 != 0) " +
@@ -156,7 +152,7 @@ namespace IBM.Data.Tools.Provider.Informix
                 int index = 2;
                 for (x = 2; x < 17; x++)
                 {
-                    exclusion = exclusion + " || ( select (CASE WHEN (part" + index + " != 0) " + 
+                    sql = sql + " || ( select (CASE WHEN (part" + index + " != 0) " + 
                           "THEN ( ' ' || (select colname from syscolumns " +
                                                   "where tabid  = t2.tabid and colno = part" + index +
                                                                                             " )) " + 
@@ -165,10 +161,10 @@ namespace IBM.Data.Tools.Provider.Informix
                 }
                 
 
-                exclusion = exclusion + " as COLNAMES  ,";
+                sql = sql + " as COLNAMES  ,";
                 // UNIQUERULE comes from the constraint row tied to this index. That subquery is
                 // scalar, so it yields NULL when the index has no constraint.
-                exclusion = exclusion + "(select constrtype from sysconstraints syscon where syscon.tabid  = t2.tabid " +
+                sql = sql + "(select constrtype from sysconstraints syscon where syscon.tabid  = t2.tabid " +
                                                "AND syscon.idxname = t1.idxname) as UNIQUERULE, " +
                         "t1.idxtype as INDEXTYPE, " + 
                         " ' ' as IENAME, " + 
@@ -177,7 +173,7 @@ namespace IBM.Data.Tools.Provider.Informix
                     " WHERE t1.tabid=t2.tabid " +
 
                     " AND " + filter;
-                return GetSQLCommand(exclusion);
+                return GetSQLCommand(sql);
             }
             #endregion
             #endregion

@@ -42,13 +42,12 @@ namespace IBM.Data.Tools.Provider.Informix
             public override VSCommand GetDbObject()
             {
                 string routineTable;
-                VSCommand _GetDbObject;
 
                 // The routine table text is produced at run time from the open connection and
                 // placed as-is in the FROM clause. Its expression must expose every column named
                 // below.
                 RoutineIfx.BuildRoutineTable(this.DbConnection, 't', out routineTable);
-                _GetDbObject = GetSQLCommand(
+                return GetSQLCommand(
                     "select \n" +
                     "    owner as \"PROCSCHEMA\", \n" +
                     "    procname as \"PROCNAME\", \n" +
@@ -68,7 +67,6 @@ namespace IBM.Data.Tools.Provider.Informix
                  "from  \n" +
                     "    " + routineTable + "\n" + 
                  "order by 2, 1");
-                return _GetDbObject;
 
             }
             /// <summary>

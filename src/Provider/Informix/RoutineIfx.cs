@@ -149,12 +149,10 @@ namespace IBM.Data.Tools.Provider.Informix
                             toTableName;
                         DbDataReader q_reader = qcmd.ExecuteReader();
 
-                        int n;
-                        string[] s_toks;
+                        string[] retTypeParts;
 
                         string ret_types;
 
-                        n = 0;
                         for ( ; true ; ) {
                             // try getting the next row:
                             if ( ! q_reader.Read() ) {
@@ -162,7 +160,6 @@ namespace IBM.Data.Tools.Provider.Informix
                             }
 
                             ret_types = "";
-                            n++;
 
                             // procid is set for every row, but the update runs only when ret_types
                             // is non-empty; null or empty ret_types leaves numRetCols at the 0
@@ -176,8 +173,8 @@ namespace IBM.Data.Tools.Provider.Informix
                               if (ret_types.Length > 0) {
                                   // Example: ret_types "integer,decimal(8,2)" splits into 2 pieces,
                                   // so numRetCols becomes 2; a comma inside parentheses does not split.
-                                  s_toks = Regex.Split(ret_types, RoutinePatterns.TypeListSeparatorPattern);
-                                  p_numRetCols.Value = s_toks.Length;
+                                  retTypeParts = Regex.Split(ret_types, RoutinePatterns.TypeListSeparatorPattern);
+                                  p_numRetCols.Value = retTypeParts.Length;
 
                                   // do the update:
                                   u_cmd.ExecuteNonQuery();
@@ -224,7 +221,7 @@ namespace IBM.Data.Tools.Provider.Informix
                 Thread.CurrentThread.GetHashCode().ToString());
 
             DbCommand qcmd = conn.CreateCommand();
-            DbCommand ucmd;
+            DbCommand insertCmd;
 
             do {
                 // drop the temp table:
@@ -336,10 +333,10 @@ namespace IBM.Data.Tools.Provider.Informix
 
                         //
                         // create input parameter command:
-                        ucmd = conn.CreateCommand();
+                        insertCmd = conn.CreateCommand();
                         // The two xtdtypes columns are always inserted as null and codepage as 0;
                         // the remaining ? marks bind, in order, to the parameters added below.
-                        ucmd.CommandText =
+                        insertCmd.CommandText =
                             "insert into " +
                             toTableName +
                             " ( \n" +
@@ -374,67 +371,67 @@ namespace IBM.Data.Tools.Provider.Informix
                             ")";
 
                         DbParameter p_owner;
-                        p_owner = ucmd.CreateParameter();
+                        p_owner = insertCmd.CreateParameter();
                         p_owner.DbType = DbType.AnsiString;
                         p_owner.Direction = ParameterDirection.Input;
                         p_owner.Value = owner;
-                        ucmd.Parameters.Add(p_owner);
+                        insertCmd.Parameters.Add(p_owner);
 
                         DbParameter p_procname;
-                        p_procname = ucmd.CreateParameter();
+                        p_procname = insertCmd.CreateParameter();
                         p_procname.DbType = DbType.AnsiString;
                         p_procname.Direction = ParameterDirection.Input;
                         p_procname.Value = procName;
-                        ucmd.Parameters.Add(p_procname);
+                        insertCmd.Parameters.Add(p_procname);
 
                         DbParameter p_specificname;
-                        p_specificname = ucmd.CreateParameter();
+                        p_specificname = insertCmd.CreateParameter();
                         p_specificname.DbType = DbType.AnsiString;
                         p_specificname.Direction = ParameterDirection.Input;
                         p_specificname.Value = specificName;
-                        ucmd.Parameters.Add(p_specificname);
+                        insertCmd.Parameters.Add(p_specificname);
 
                         DbParameter p_parmname;
-                        p_parmname = ucmd.CreateParameter();
+                        p_parmname = insertCmd.CreateParameter();
                         p_parmname.DbType = DbType.AnsiString;
                         p_parmname.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_parmname);
+                        insertCmd.Parameters.Add(p_parmname);
 
                         DbParameter p_typename;
-                        p_typename = ucmd.CreateParameter();
+                        p_typename = insertCmd.CreateParameter();
                         p_typename.DbType = DbType.AnsiString;
                         p_typename.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_typename);
+                        insertCmd.Parameters.Add(p_typename);
 
                         DbParameter p_length;
-                        p_length = ucmd.CreateParameter();
+                        p_length = insertCmd.CreateParameter();
                         p_length.DbType = DbType.Int32;
                         p_length.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_length);
+                        insertCmd.Parameters.Add(p_length);
 
                         DbParameter p_scale;
-                        p_scale = ucmd.CreateParameter();
+                        p_scale = insertCmd.CreateParameter();
                         p_scale.DbType = DbType.Int32;
                         p_scale.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_scale);
+                        insertCmd.Parameters.Add(p_scale);
 
                         DbParameter p_ordinal;
-                        p_ordinal = ucmd.CreateParameter();
+                        p_ordinal = insertCmd.CreateParameter();
                         p_ordinal.DbType = DbType.Int32;
                         p_ordinal.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_ordinal);
+                        insertCmd.Parameters.Add(p_ordinal);
 
                         DbParameter p_direction;
-                        p_direction = ucmd.CreateParameter();
+                        p_direction = insertCmd.CreateParameter();
                         p_direction.DbType = DbType.AnsiString;
                         p_direction.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_direction);
+                        insertCmd.Parameters.Add(p_direction);
 
                         DbParameter p_as_locator;
-                        p_as_locator = ucmd.CreateParameter();
+                        p_as_locator = insertCmd.CreateParameter();
                         p_as_locator.DbType = DbType.AnsiString;
                         p_as_locator.Direction = ParameterDirection.Input;
-                        ucmd.Parameters.Add(p_as_locator);
+                        insertCmd.Parameters.Add(p_as_locator);
 
                         Regex reg;
                         Match mc;
@@ -547,7 +544,7 @@ namespace IBM.Data.Tools.Provider.Informix
                                 p_direction.Value = "IN";
                             }
 
-                            ucmd.ExecuteNonQuery();
+                            insertCmd.ExecuteNonQuery();
 
                             idx++;
                         } // do forever
@@ -646,7 +643,7 @@ namespace IBM.Data.Tools.Provider.Informix
 
                             p_ordinal.Value = (i + 1);
 
-                            ucmd.ExecuteNonQuery();
+                            insertCmd.ExecuteNonQuery();
 
                             i++;
                         } // do forever

@@ -114,8 +114,8 @@ namespace IBM.Data.Tools.Provider.Informix {
                         // The return column count is the number of comma-separated pieces, a
                         // comma inside parentheses not counting. For example, "integer,decimal(8,2)"
                         // gives 2. A null or empty ret_types leaves numRetCols at the 0 set by the select.
-                        String[] matches = Regex.Split(rettypes, RoutinePatterns.TypeListSeparatorPattern);
-                        retColsParam.Value = matches.Length;
+                        String[] retTypeParts = Regex.Split(rettypes, RoutinePatterns.TypeListSeparatorPattern);
+                        retColsParam.Value = retTypeParts.Length;
                         commandUpdate.ExecuteNonQuery();
                     }
                 }
@@ -130,7 +130,7 @@ namespace IBM.Data.Tools.Provider.Informix {
             // update the signature column with the parameter types of each routine
             try {
                 String paramtypes = "";
-                String paramname = "";
+                String procname = "";
                 DbCommand commandUpdate = connection.CreateCommand();
                 commandUpdate.CommandText = "update " + tableName + " set signature = ? where procid = ?";
                 commandPopulate.CommandText = "select procid, procname, param_types from " + tableName;
@@ -142,7 +142,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                 while (reader.Read()) {
                     paramtypes = "";
                     procIdParam.Value = reader.GetInt32(0);
-                    paramname = reader.GetString(1);
+                    procname = reader.GetString(1);
                     if (!reader[2].GetType().ToString().Equals("System.DBNull"))
                         paramtypes = reader.GetString(2);
 
@@ -150,7 +150,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                         // The signature becomes the name followed by the parameter type list, for
                         // example "myproc(integer,char)". Routines without parameter types keep
                         // the bare name.
-                        signatureParam.Value = paramname + "(" + paramtypes + ")";
+                        signatureParam.Value = procname + "(" + paramtypes + ")";
                         commandUpdate.ExecuteNonQuery();
                     }
                 }
@@ -171,8 +171,8 @@ namespace IBM.Data.Tools.Provider.Informix {
         /// <param name="tableName">The name of the temp table that holds the details.</param>
         internal static void BuildRoutineParameterTable(DbConnection connection, String whereClause, out String tableName) {
             // communications
-            DbCommand commandUpdate;
-            DbCommand commandRoute;
+            DbCommand commandInsert;
+            DbCommand commandParamTypes;
 
             // reader
             DbDataReader reader;
@@ -180,32 +180,32 @@ namespace IBM.Data.Tools.Provider.Informix {
             // data
             StringBuilder procText;
             String procname, specificname, owner;
-            int numparams;
+            int paramIndex;
             int retcol;
 
             // intermediate variables
-            String cmd;
-            String tempt;
+            String routineBody;
+            String paramType;
             String coltype;
             String typeLower;
-            String rettypesstr;
+            String paramTypeList;
             Regex regex;
             Match match;
-            GroupCollection gc2;
+            GroupCollection routineGroups;
             GroupCollection results;
             String sessionId;
             String tempTableName;
 
             sessionId = System.Diagnostics.Process.GetCurrentProcess().Id.ToString() + "_" + System.Threading.Thread.CurrentThread.GetHashCode().ToString();
             tableName = "_vsiRoutineDetails" + sessionId;
-            DbCommand mcommand = connection.CreateCommand();
+            DbCommand command = connection.CreateCommand();
             try {
                 // This method opens the connection itself if it is not already open.
                 if (connection.State != System.Data.ConnectionState.Open)
                     connection.Open();
                 // drop the temp table left over from an earlier call
-                mcommand.CommandText = "drop table " + tableName;
-                mcommand.ExecuteNonQuery();
+                command.CommandText = "drop table " + tableName;
+                command.ExecuteNonQuery();
             } catch (Exception e) {
                 VsaiDB2Trace.FncData(451, 1, e.StackTrace);
                 if (!e.Message.Contains("42S02") && !e.Message.Contains("42000"))
@@ -214,7 +214,7 @@ namespace IBM.Data.Tools.Provider.Informix {
 
             try {
                 // create the temp table
-                mcommand.CommandText = "create temp table " + tableName + "(\n" +
+                command.CommandText = "create temp table " + tableName + "(\n" +
                 "    owner varchar(128) not null, \n" +
                 "    procname varchar(128) not null, \n" +
                 "    specificname varchar(128) not null, \n" +
@@ -229,7 +229,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                 "    as_locator char(1) not null, \n" +
                 "    codepage smallint not null \n" +
                 ")";
-                mcommand.ExecuteNonQuery();
+                command.ExecuteNonQuery();
             } catch (Exception e) {
                 VsaiDB2Trace.FncData(451, 2, e.StackTrace);
                 throw e;
@@ -237,7 +237,7 @@ namespace IBM.Data.Tools.Provider.Informix {
 
             try {
                 // read the text of the routine
-                mcommand.CommandText = "select\n" +
+                command.CommandText = "select\n" +
                     "    b.procid,\n" +
                     "    trim(trailing ' ' from p.owner)  as owner,\n" +
                     "    p.procname,\n" +
@@ -255,7 +255,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                     "order by \n" +
                     "    b.procid, b.seqno";
 
-                reader = mcommand.ExecuteReader();
+                reader = command.ExecuteReader();
                 // Body rows arrive ordered by seqno and are concatenated to rebuild the full
                 // routine text. Owner and names come from the first row only. If no row matches,
                 // they stay null and are inserted as empty strings.
@@ -272,12 +272,12 @@ namespace IBM.Data.Tools.Provider.Informix {
                     procText.Append(reader.GetString(5));
                 }
                 reader.Close();
-                cmd = procText.ToString();
+                routineBody = procText.ToString();
                 // create an insert statement so that we can insert the data into the details temp table.
-                commandUpdate = connection.CreateCommand();
+                commandInsert = connection.CreateCommand();
                 // xtdtypes_owner and xtdtypes_name are always null and codepage is always 0. The
                 // other values are bound positionally in the order the parameters are added.
-                commandUpdate.CommandText = "insert into " + tableName + " ( \n" +
+                commandInsert.CommandText = "insert into " + tableName + " ( \n" +
                     "    owner, \n" +
                     "    procname, \n" +
                     "    specificname, \n" +
@@ -307,129 +307,129 @@ namespace IBM.Data.Tools.Provider.Informix {
                     "    0\n" +
                     ")";
 
-                DbParameter ownerParam = commandUpdate.CreateParameter();
+                DbParameter ownerParam = commandInsert.CreateParameter();
                 ownerParam.DbType = System.Data.DbType.AnsiString;
                 ownerParam.Direction = System.Data.ParameterDirection.Input;
                 ownerParam.Value = owner ?? "";
-                commandUpdate.Parameters.Add(ownerParam);
-                DbParameter procnameParam = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(ownerParam);
+                DbParameter procnameParam = commandInsert.CreateParameter();
                 procnameParam.DbType = System.Data.DbType.AnsiString;
                 procnameParam.Direction = System.Data.ParameterDirection.Input;
                 procnameParam.Value = procname ?? "";
-                commandUpdate.Parameters.Add(procnameParam);
-                DbParameter specificnameParam = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(procnameParam);
+                DbParameter specificnameParam = commandInsert.CreateParameter();
                 specificnameParam.DbType = System.Data.DbType.AnsiString;
                 specificnameParam.Direction = System.Data.ParameterDirection.Input;
                 specificnameParam.Value = specificname ?? "";
-                commandUpdate.Parameters.Add(specificnameParam);
-                DbParameter parmname = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(specificnameParam);
+                DbParameter parmname = commandInsert.CreateParameter();
                 parmname.DbType = System.Data.DbType.AnsiString;
                 parmname.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(parmname);
-                DbParameter typename = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(parmname);
+                DbParameter typename = commandInsert.CreateParameter();
                 typename.DbType = System.Data.DbType.AnsiString;
                 typename.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(typename);
-                DbParameter length = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(typename);
+                DbParameter length = commandInsert.CreateParameter();
                 // The length is bound as Int32 although the column is int8.
                 length.DbType = System.Data.DbType.Int32;
                 length.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(length);
-                DbParameter scaleparam = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(length);
+                DbParameter scaleparam = commandInsert.CreateParameter();
                 scaleparam.DbType = System.Data.DbType.Int32;
                 scaleparam.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(scaleparam);
-                DbParameter ordinal = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(scaleparam);
+                DbParameter ordinal = commandInsert.CreateParameter();
                 ordinal.DbType = System.Data.DbType.Int32;
                 ordinal.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(ordinal);
-                DbParameter param_direction = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(ordinal);
+                DbParameter param_direction = commandInsert.CreateParameter();
                 param_direction.DbType = System.Data.DbType.AnsiString;
                 param_direction.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(param_direction);
-                DbParameter as_locator = commandUpdate.CreateParameter();
+                commandInsert.Parameters.Add(param_direction);
+                DbParameter as_locator = commandInsert.CreateParameter();
                 as_locator.DbType = System.Data.DbType.AnsiString;
                 as_locator.Direction = System.Data.ParameterDirection.Input;
-                commandUpdate.Parameters.Add(as_locator);
+                commandInsert.Parameters.Add(as_locator);
 
                 // split the routine text
                 regex = new Regex(RoutinePatterns.CreateRoutinePattern);
                 // One match covers the whole routine text. The Parameter, ParameterName and
                 // ParameterType captures are read by the same index, so they must line up one to
                 // one.
-                match = regex.Match(cmd);
-                gc2 = match.Groups;
+                match = regex.Match(routineBody);
+                routineGroups = match.Groups;
 
                 // insert one row for each parameter
-                for (numparams = 0; numparams < gc2["Parameter"].Captures.Count; numparams++) {
-                    parmname.Value = gc2["ParameterName"].Captures[numparams].Value;
-                    typename.Value = (tempt = gc2["ParameterType"].Captures[numparams].Value);
+                for (paramIndex = 0; paramIndex < routineGroups["Parameter"].Captures.Count; paramIndex++) {
+                    parmname.Value = routineGroups["ParameterName"].Captures[paramIndex].Value;
+                    typename.Value = (paramType = routineGroups["ParameterType"].Captures[paramIndex].Value);
                     // When the type matches the byte/text pattern, only its last four characters
                     // are kept as the type name, so the large-object check below sees "text" or
                     // "byte".
-                    if (new Regex(RoutinePatterns.ByteTextTypePattern).Match(tempt).Captures.Count > 0)
-                        typename.Value = tempt.Substring(tempt.Length - 4);
+                    if (new Regex(RoutinePatterns.ByteTextTypePattern).Match(paramType).Captures.Count > 0)
+                        typename.Value = paramType.Substring(paramType.Length - 4);
 
                     typeLower = "";
-                    rettypesstr = "";
+                    paramTypeList = "";
                     if (typename.Value.ToString().ToUpper().StartsWith("LIKE")) {
                         // the type is taken from the parameter types of the routine
                         if (whereClause.IndexOf("ifx_param_types") > -1) {
-                            int temp_idx1, temp_idx2;
+                            int listStart, listEnd;
                             // The routine's parameter types are cut out of the where clause
                             // itself, starting three characters after the last '=' and stopping
                             // two characters before the end. For example, a clause ending in "=
                             // 'integer,date' " yields "integer,date". The clause must keep that
                             // quoting for the cut to land on the list.
-                            temp_idx1 = whereClause.LastIndexOf("=") + 3;
-                            temp_idx2 = whereClause.Length - 2;
-                            rettypesstr = whereClause.Substring(temp_idx1, temp_idx2 - temp_idx1);
+                            listStart = whereClause.LastIndexOf("=") + 3;
+                            listEnd = whereClause.Length - 2;
+                            paramTypeList = whereClause.Substring(listStart, listEnd - listStart);
                         } else {
                             // This is the same per-session name BuildRoutineTable uses. Dropping
                             // it here replaces any routine list this thread built earlier, so both
                             // name formats must stay identical.
                             tempTableName = "_vsiRoutines" + System.Diagnostics.Process.GetCurrentProcess().Id.ToString() + "_" + System.Threading.Thread.CurrentThread.GetHashCode().ToString();
-                            commandRoute = connection.CreateCommand();
+                            commandParamTypes = connection.CreateCommand();
                             try {
-                                commandRoute.CommandText = "drop table " + tempTableName;
-                                commandRoute.ExecuteNonQuery();
+                                commandParamTypes.CommandText = "drop table " + tempTableName;
+                                commandParamTypes.ExecuteNonQuery();
                             } catch (Exception e) {
                                 if (!e.Message.Contains("42S02") && !e.Message.Contains("42000"))
                                     throw e;
                             }
                             try {
-                                commandRoute.CommandText = "select\n" +
+                                commandParamTypes.CommandText = "select\n" +
                                     "    ifx_param_types(p.procid) as paramtypes\n" +
                                     "from \n" +
                                     "    informix.sysprocedures p \n" +
                                     "where \n" +
                                     whereClause +
                                     "into temp " + tempTableName;
-                                commandRoute.ExecuteNonQuery();
+                                commandParamTypes.ExecuteNonQuery();
                             } catch (Exception e) {
                                 VsaiDB2Trace.FncData(451, 4, e.StackTrace);
                                 throw e;
                             }
                             try {
-                                commandRoute.CommandText = "select paramtypes from " + tempTableName;
-                                DbDataReader routeReader = commandRoute.ExecuteReader();
-                                while (routeReader.Read()) {
+                                commandParamTypes.CommandText = "select paramtypes from " + tempTableName;
+                                DbDataReader paramTypesReader = commandParamTypes.ExecuteReader();
+                                while (paramTypesReader.Read()) {
                                     // Only the last row's parameter types are kept when the where
                                     // clause matches several routines.
-                                    rettypesstr = routeReader.GetString(0);
+                                    paramTypeList = paramTypesReader.GetString(0);
                                 }
-                                routeReader.Close();
+                                paramTypesReader.Close();
                             } catch (Exception e) {
                                 throw e;
                             }
                         }
 
                         // get the value for params out as well.
-                        String[] parms = Regex.Split(rettypesstr, RoutinePatterns.TypeListSeparatorPattern);
+                        String[] paramTypes = Regex.Split(paramTypeList, RoutinePatterns.TypeListSeparatorPattern);
                         // A LIKE type is resolved by position. The type list must have at least
-                        // numparams + 1 comma-separated entries, or the index throws and the whole
+                        // paramIndex + 1 comma-separated entries, or the index throws and the whole
                         // build is rethrown.
-                        typeLower = parms[numparams].Trim();
+                        typeLower = paramTypes[paramIndex].Trim();
                         typename.Value = typeLower;
                     } else {
                         typeLower = typename.Value.ToString().ToLower();
@@ -444,7 +444,7 @@ namespace IBM.Data.Tools.Provider.Informix {
 
                     // Each parameter's own text is matched again to pick out precision, scale and
                     // direction. A missing precision gives a length of 0.
-                    results = new Regex(RoutinePatterns.ParameterPattern).Match(gc2["Parameter"].Captures[numparams].Value).Groups;
+                    results = new Regex(RoutinePatterns.ParameterPattern).Match(routineGroups["Parameter"].Captures[paramIndex].Value).Groups;
                     if (results["Precision"].Captures.Count > 0)
                         length.Value = int.Parse(results["Precision"].Value);
                     else
@@ -455,7 +455,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                     } else {
                         // When no explicit scale is present, the scale falls back to one read from
                         // a datetime or interval type, and otherwise to 0.
-                        match = new Regex(RoutinePatterns.DateTimeOrIntervalPattern).Match(tempt);
+                        match = new Regex(RoutinePatterns.DateTimeOrIntervalPattern).Match(paramType);
                         if (match.Groups["Scale"].Value.Length > 0)
                             scaleparam.Value = int.Parse(match.Groups["Scale"].Value);
                         else
@@ -463,19 +463,19 @@ namespace IBM.Data.Tools.Provider.Informix {
                     }
 
                     // Ordinals are 1-based and restart at 1 for the return columns.
-                    ordinal.Value = numparams + 1;
+                    ordinal.Value = paramIndex + 1;
                     // A parameter with no stated direction is recorded as IN.
                     if (results["ParamDirection"].Captures.Count > 0)
                         param_direction.Value = results["ParamDirection"].Value.Trim();
                     else
                         param_direction.Value = "IN";
 
-                    commandUpdate.ExecuteNonQuery();
+                    commandInsert.ExecuteNonQuery();
                 }
 
                 // insert one row for each return column
-                for (retcol = 0; retcol < gc2["ReturnColumn"].Captures.Count; retcol++) {
-                    typename.Value = (coltype = gc2["ColumnType"].Captures[retcol].Value);
+                for (retcol = 0; retcol < routineGroups["ReturnColumn"].Captures.Count; retcol++) {
+                    typename.Value = (coltype = routineGroups["ColumnType"].Captures[retcol].Value);
                     if (new Regex(RoutinePatterns.ByteTextTypePattern).Match(coltype).Captures.Count > 0)
                         typename.Value = coltype.Substring(coltype.Length - 4);
 
@@ -487,7 +487,7 @@ namespace IBM.Data.Tools.Provider.Informix {
 
                     // The name is read from this return column's own text; a column without
                     // "as name" is named "<expression>".
-                    results = new Regex(RoutinePatterns.ReturnColumnPattern).Match(gc2["ReturnColumn"].Captures[retcol].Value).Groups;
+                    results = new Regex(RoutinePatterns.ReturnColumnPattern).Match(routineGroups["ReturnColumn"].Captures[retcol].Value).Groups;
                     if (results["ColumnName"].Captures.Count > 0)
                         parmname.Value = results["ColumnName"].Value;
                     else
@@ -496,7 +496,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                     // "R" marks a return column in the direction field, which holds at most five
                     // characters.
                     param_direction.Value = "R";
-                    results = new Regex(RoutinePatterns.ColumnTypePattern).Match(gc2["ReturnColumn"].Captures[retcol].Value).Groups;
+                    results = new Regex(RoutinePatterns.ColumnTypePattern).Match(routineGroups["ReturnColumn"].Captures[retcol].Value).Groups;
                     if (results["Precision"].Captures.Count > 0) {
                         length.Value = int.Parse(results["Precision"].Value);
                     } else {
@@ -520,7 +520,7 @@ namespace IBM.Data.Tools.Provider.Informix {
                     }
 
                     ordinal.Value = retcol + 1;
-                    commandUpdate.ExecuteNonQuery();
+                    commandInsert.ExecuteNonQuery();
                 }
             } catch (Exception e) {
                 VsaiDB2Trace.FncData(451, 3, e.StackTrace);
