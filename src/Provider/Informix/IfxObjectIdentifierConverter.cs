@@ -94,17 +94,17 @@ namespace IBM.Data.Tools.Provider.Informix
 
         protected override string FormatPart(string typeName, object identifierPart, bool withQuotes)
         {
-            String tmp = string.Empty;
+            String result = string.Empty;
 
             try
             {
                 // Quoted parts go through the IDS identifier formatter instead of the base
                 // quoting; unquoted parts keep the base behaviour.
                 if (withQuotes)
-                    tmp =
+                    result =
                        IBM.Data.Tools.Utilities.Common.SQLIdentifierFormatter.FormatModelIdentifierIDS(identifierPart.ToString());
                 else
-                    tmp = base.FormatPart(typeName, identifierPart, withQuotes);
+                    result = base.FormatPart(typeName, identifierPart, withQuotes);
             }
 
             catch (Exception Ex)
@@ -114,13 +114,12 @@ namespace IBM.Data.Tools.Provider.Informix
                 throw Ex;
             }
 
-            return tmp;
+            return result;
         }
 
         protected override string[] SplitIntoParts(string typeName, string identifier)
         {
-            string[] strIdentifier = base.SplitIntoParts(typeName, identifier);
-            return strIdentifier;
+            return base.SplitIntoParts(typeName, identifier);
         }
 
         public string ConvertToString(string typeName, object[] identifier, DataObjectIdentifierFormat format)
@@ -147,12 +146,9 @@ namespace IBM.Data.Tools.Provider.Informix
         /// <param name="identifierPart">Identifier part</param>
         protected override object UnformatPart(string typeName, string identifierPart)
         {
-            object strIdentifier = null;
             // Parts are parsed as user-entered identifiers by the shared formatter, not by the
             // base class rule.
-            strIdentifier = IBM.Data.Tools.Utilities.Common.SQLIdentifierFormatter.ParseUserIdentifier(identifierPart, IBM.Data.Tools.Utilities.Common.FormatFlags.IDENTIFIER);
-
-            return strIdentifier;
+            return IBM.Data.Tools.Utilities.Common.SQLIdentifierFormatter.ParseUserIdentifier(identifierPart, IBM.Data.Tools.Utilities.Common.FormatFlags.IDENTIFIER);
         }
 
 

@@ -74,7 +74,7 @@ namespace IBM.Data.Tools.Provider.Informix
         {
             IfxConnection conn = null;
             VSConnection vsConn = null;
-            bool bOpen = false; ;
+            bool bOpen = false;
             string serverType = null;
             string serverVer = null;
             VSTrace.EnterIf(VSTrace.GetTraceSwitch(VSComponent.VSCONNECTION).TraceInfo);
@@ -106,7 +106,7 @@ namespace IBM.Data.Tools.Provider.Informix
                                 // The manager chooses the connection implementation from the
                                 // server type and version; the original DbConnection, not a copy,
                                 // is passed on.
-                                vsConn = VSConnectionManager.GetManager().GetConnection(serverType, serverVer, (VSProvider)this, dbConnection);
+                                vsConn = VSConnectionManager.GetManager().GetConnection(serverType, serverVer, this, dbConnection);
                             }
                             else
                             {
@@ -184,17 +184,16 @@ namespace IBM.Data.Tools.Provider.Informix
 
         protected override void InitializeFeatureList()
         {
-            string[] iType;
+            string[] typeNames;
             // The type names come from the provider assembly loaded by its full strong name; if
             // that assembly cannot be resolved, Type.GetType returns null and Enum.GetNames
             // throws.
-            iType = Enum.GetNames(Type.GetType("IBM.Data.Informix.IfxType, IBM.Data.Informix, Version=9.0.0.2, Culture=neutral, PublicKeyToken=7c307b91aa13d208"));
-            if (iType != null)
+            typeNames = Enum.GetNames(Type.GetType("IBM.Data.Informix.IfxType, IBM.Data.Informix, Version=9.0.0.2, Culture=neutral, PublicKeyToken=7c307b91aa13d208"));
+            if (typeNames != null)
             {
-                foreach (string s in iType)
+                foreach (string s in typeNames)
                 {
-                    // Each type starts as Unknown; its DbType comes from ConvertToDbType, which
-                    // casts the enum value directly.
+                    // Each type starts as Unknown; its DbType comes from ConvertToDbType.
                     base.ListOfDataTypeFeatures.Add(s, SupportEnum.Unknown);
                     base.ListOfDataTypeInfoInst.Add(s, new VSDataTypeInfo(ConvertToDbType(s), s.Length));
                 }
@@ -269,9 +268,9 @@ namespace IBM.Data.Tools.Provider.Informix
             // delete generation to succeed.
             IfxCommandBuilder cb = new IfxCommandBuilder((IfxDataAdapter)vsda.DbDataAdapterInst);
 
-            vsda.DbDataAdapterInst.UpdateCommand = (DbCommand)cb.GetUpdateCommand();
-            vsda.DbDataAdapterInst.InsertCommand = (DbCommand)cb.GetInsertCommand();
-            vsda.DbDataAdapterInst.DeleteCommand = (DbCommand)cb.GetDeleteCommand();
+            vsda.DbDataAdapterInst.UpdateCommand = cb.GetUpdateCommand();
+            vsda.DbDataAdapterInst.InsertCommand = cb.GetInsertCommand();
+            vsda.DbDataAdapterInst.DeleteCommand = cb.GetDeleteCommand();
 
             return vsda;
         }
@@ -293,7 +292,7 @@ namespace IBM.Data.Tools.Provider.Informix
 
             IfxCommandBuilder cb = new IfxCommandBuilder((IfxDataAdapter)vsda.DbDataAdapterInst);
 
-            vsda.DbDataAdapterInst.InsertCommand = (DbCommand)cb.GetInsertCommand();
+            vsda.DbDataAdapterInst.InsertCommand = cb.GetInsertCommand();
 
             return vsda;
         }
@@ -313,7 +312,7 @@ namespace IBM.Data.Tools.Provider.Informix
 
             IfxCommandBuilder cb = new IfxCommandBuilder((IfxDataAdapter)vsda.DbDataAdapterInst);
 
-            vsda.DbDataAdapterInst.DeleteCommand = (DbCommand)cb.GetDeleteCommand();
+            vsda.DbDataAdapterInst.DeleteCommand = cb.GetDeleteCommand();
 
             return vsda;
         }
@@ -334,7 +333,7 @@ namespace IBM.Data.Tools.Provider.Informix
             VSDataAdapter vsda = CreateDataAdapter(vsSelectCommand);
 
             IfxCommandBuilder cb = new IfxCommandBuilder((IfxDataAdapter)vsda.DbDataAdapterInst);
-            vsda.DbDataAdapterInst.UpdateCommand = (DbCommand)cb.GetUpdateCommand();
+            vsda.DbDataAdapterInst.UpdateCommand = cb.GetUpdateCommand();
 
             return vsda;
 

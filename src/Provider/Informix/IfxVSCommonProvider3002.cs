@@ -132,7 +132,7 @@ namespace IBM.Data.Tools.Provider.Informix
                         vsConnection = VSConnectionManager.GetManager().GetConnection(
                             serverType,
                             serverVersion,
-                            (VSProvider)this,
+                            this,
                             ifxConnection);
                     }
                     else
@@ -241,7 +241,7 @@ namespace IBM.Data.Tools.Provider.Informix
         // Bridge method to convert Informix data type to DbType
         public override DbType ConvertToDbType(string ifxTypeName)
         {
-            IfxType IfxType;
+            IfxType ifxType;
 
             if (ifxTypeName != null && ifxTypeName.Length > 0)
             {
@@ -252,7 +252,7 @@ namespace IBM.Data.Tools.Provider.Informix
                     Object o = Enum.Parse(typeof(IfxType), ifxTypeName);
                     if (o != null)
                     {
-                        IfxType = (IfxType)o;
+                        ifxType = (IfxType)o;
                     }
                     else
                     {
@@ -270,7 +270,7 @@ namespace IBM.Data.Tools.Provider.Informix
                 throw new ArgumentException("ConvertToDbType");
             }
 
-            return ((IfxType)IfxType).GetDbType();
+            return ifxType.GetDbType();
         }
         #endregion // ConvertToDbType
 
@@ -415,9 +415,9 @@ namespace IBM.Data.Tools.Provider.Informix
             {
                 // A malformed connection string throws from this constructor, not from Open. It is
                 // still caught below and reported the same way.
-                using (IfxConnection info = new IfxConnection(connStr))
+                using (IfxConnection testConn = new IfxConnection(connStr))
                 {
-                    info.Open();
+                    testConn.Open();
                     bRc = true;
                 }
             }

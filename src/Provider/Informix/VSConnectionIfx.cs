@@ -734,8 +734,7 @@ namespace IBM.Data.Tools.Provider.Informix
           // types are used as they are; every other type gets the parameter Size appended. For
           // example, a Char parameter of size 10 might give "CHAR(10)".
           str = base.VsDataTypeInst._GetDB2TypeFromIBMDataDB2DtypeEnum(ifxParm.IfxType);
-          IfxType type = ifxParm.IfxType;
-          switch (type)
+          switch (ifxParm.IfxType)
           {
             case IfxType.SmallInt:
             case IfxType.Integer:

@@ -39,7 +39,7 @@ namespace IBM.Data.Tools.Provider.Informix
 
             // here we are using 1170 specific procedure provider
             procFolderProvider =
-                new ProcedureIfx1170(this as VSConnection);
+                new ProcedureIfx1170(this);
 
             VsaiDB2Trace.FncRetcode((int)VSDB2FuncTrace.VSDB2TraceVSConnIfx1170InitializeConnection, VSDB2Trace.RetCodeNotAvailable);
 
