@@ -12,7 +12,7 @@ namespace DbProvidersEnum.Name
 
     public bool IsProviderRegistered(string invariantName)
     {
-      return IsProviderVersionRegistered(invariantName, (string)null);
+      return IsProviderVersionRegistered(invariantName, null);
     }
 
     public string GetFileVersion(string providerName)
@@ -22,7 +22,7 @@ namespace DbProvidersEnum.Name
       string version = null;
       string assemblyName = null;
       // Rows.Find works on the table's primary key, the provider's invariant name.
-      DataRow row = providerTable.Rows.Find((object)providerName);
+      DataRow row = providerTable.Rows.Find(providerName);
       if (row == null)
         return version;
       object qualifiedName = row["AssemblyQualifiedName"];
@@ -33,7 +33,7 @@ namespace DbProvidersEnum.Name
       string[] parts = qualifiedName.ToString().Split(new char[] { ',' }, 2);
       if (parts.Length > 1)
         assemblyName = parts[1].Trim();
-      if ((object)assemblyName == null || assemblyName == "")
+      if (assemblyName == null || assemblyName == "")
         return version;
       // Assembly.Load throws if the registered assembly cannot be resolved; that exception is not
       // caught here.
@@ -54,7 +54,7 @@ namespace DbProvidersEnum.Name
         throw new System.ArgumentNullException();
       string version = null;
       string assemblyName = null;
-      DataRow row = providerTable.Rows.Find((object)providerName);
+      DataRow row = providerTable.Rows.Find(providerName);
       if (row == null)
         return version;
       object qualifiedName = row["AssemblyQualifiedName"];
@@ -63,11 +63,11 @@ namespace DbProvidersEnum.Name
       string[] parts = qualifiedName.ToString().Split(new char[] { ',' }, 2);
       if (parts.Length > 1)
         assemblyName = parts[1].Trim();
-      if ((object)assemblyName == null || assemblyName == "")
+      if (assemblyName == null || assemblyName == "")
         return version;
       System.Reflection.Assembly assembly = System.Reflection.Assembly.Load(assemblyName);
       string fullName = assembly.FullName;
-      string[] nameParts = fullName.ToString().Split(new char[] { ',' });
+      string[] nameParts = fullName.Split(new char[] { ',' });
       // FullName is "Name, Version=x, Culture=..., PublicKeyToken=...", so element 1 is "
       // Version=x"; the number alone is returned.
       version = nameParts[1].Trim().Substring("Version=".Length);
@@ -83,7 +83,7 @@ namespace DbProvidersEnum.Name
         if (!MatchesInvariantName(row, invariantName))
           continue;
         // A null version means any row with the invariant name counts as registered.
-        if ((object)version == null)
+        if (version == null)
           return true;
         if (MatchesVersion(row, version))
           return true;
@@ -95,11 +95,11 @@ namespace DbProvidersEnum.Name
     {
       foreach (DataColumn column in providerTable.Columns)
       {
-        string columnName = column.ColumnName.ToString();
+        string columnName = column.ColumnName;
         if (columnName == "InvariantName")
         {
           string value = row[column].ToString();
-          // Ordinal-culture comparison that is case-sensitive, so invariant names must match
+          // A case-sensitive comparison in the current culture, so invariant names must match
           // exactly.
           if (string.Compare(value, invariantName) == 0)
             return true;
@@ -112,7 +112,7 @@ namespace DbProvidersEnum.Name
     {
       foreach (DataColumn column in providerTable.Columns)
       {
-        string columnName = column.ColumnName.ToString();
+        string columnName = column.ColumnName;
         if (columnName == "AssemblyQualifiedName")
         {
           string value = row[column].ToString();
