@@ -453,7 +453,7 @@ namespace IBM.Data.Tools.DataType.Common
         /// </summary>
         public virtual SortedList _DotNetClassFactory(string type)
         {
-            SortedList fac = new SortedList();
+            SortedList dataTypes = new SortedList();
             try
             {
                 if (!type.StartsWith("System."))
@@ -464,17 +464,17 @@ namespace IBM.Data.Tools.DataType.Common
                     foreach (TypeEntry entry in BuiltInTypes)
                     {
                         if (entry.Listed && entry.SystemType == dotNetType)
-                            fac.Add(entry.Name, _ClassFactory(entry.Name));
+                            dataTypes.Add(entry.Name, _ClassFactory(entry.Name));
                     }
                 }
-                if (fac.Count == 0)
-                    fac = _GetAllInstancesOfTheDataTypesAsArray();
+                if (dataTypes.Count == 0)
+                    dataTypes = _GetAllInstancesOfTheDataTypesAsArray();
             }
             catch (Exception)
             {
-                fac = _GetAllInstancesOfTheDataTypesAsArray();
+                dataTypes = _GetAllInstancesOfTheDataTypesAsArray();
             }
-            return fac;
+            return dataTypes;
         }
 
         /// <summary>One instance of every listed type, keyed by type name.</summary>

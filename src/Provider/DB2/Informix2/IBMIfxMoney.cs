@@ -91,7 +91,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             string result;
 
             // A precision below 1 writes the bare type name and no precision or scale.
-            if (this.Precision < 1)// At least 1 character needed.
+            if (this.Precision < 1)
             {
                 result = this.Type;
             }

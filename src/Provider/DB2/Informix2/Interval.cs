@@ -101,19 +101,19 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 
 		public override string ConvertToString(System.Data.Common.DbParameter dbParam)
 		{
-			IBM.Data.Informix.IfxParameter iSeriesParam=dbParam as IBM.Data.Informix.IfxParameter;
+			IBM.Data.Informix.IfxParameter ifxParam=dbParam as IBM.Data.Informix.IfxParameter;
 			// A missing value and a database NULL both come back as null, so callers cannot tell
 			// them apart.
-			if(iSeriesParam.Value==null)
+			if(ifxParam.Value==null)
 				return null;
-			if(iSeriesParam.Value.Equals(DBNull.Value))
+			if(ifxParam.Value.Equals(DBNull.Value))
 				return null;
 			// A clob inherits this method, and its value is text already.
-			if(iSeriesParam.Value is string)
-				return (string)iSeriesParam.Value;
+			if(ifxParam.Value is string)
+				return (string)ifxParam.Value;
             // This is the inverse of ConvertValue. Bytes that are not valid UTF-8 come back with
             // replacement characters, so the text will not round-trip to the same bytes.
-            return UTF8Encoding.UTF8.GetString((Byte[])iSeriesParam.Value);
+            return UTF8Encoding.UTF8.GetString((Byte[])ifxParam.Value);
 		}
 		public override SortedList ReSetPromotionalDataTypeList()
 		{

@@ -16,11 +16,11 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
     {
         //Common Part
         protected string m_storage;
+		protected string m_timeQualifier;
 		/// <summary>
 		/// Reserve count for NVARCHAR. It starts at 0 and is compared, copied and written to XML
 		/// along with the other attributes.
 		/// </summary>
-		protected string m_timeQualifier;
 		protected int m_reserve;
 		/// <summary>
 		/// Starting value for SERIAL columns. It starts at 1, not 0, so a new instance begins
@@ -145,23 +145,22 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 			{
 				// BINARY has no class of its own. It is a fixed-length character type with
 				// ForBitData set, and callers see it as CHARACTER with the bit flag on.
-				VSDataTypeDB2 bins = new IBMDB2Character();
-				bins.ForBitData = true;
-				return bins;
+				VSDataTypeDB2 binary = new IBMDB2Character();
+				binary.ForBitData = true;
+				return binary;
 			}
 			else if (type.Equals(SQL_TYPE_VARBINARY))
 			{
 				// VARBINARY gets a dedicated class and no ForBitData flag, unlike BINARY and
 				// LONGVARBINARY.
-				VSDataTypeDB2 bin = new IBMDB2Varbinary();
-				return bin;
+				return new IBMDB2Varbinary();
 			}
 			else if (type.Equals(SQL_TYPE_LONGVARBINARY))
 			{
 				// LONGVARBINARY is likewise a LONGVARCHAR with ForBitData set.
-				VSDataTypeDB2 longV = new IBMDB2LongVarChar();
-				longV.ForBitData = true;
-				return longV;
+				VSDataTypeDB2 longVarBinary = new IBMDB2LongVarChar();
+				longVarBinary.ForBitData = true;
+				return longVarBinary;
 			}
 			else if (type.Equals(SQL_TYPE_GRAPHIC))
 				return new IBMDB2Graphic();
@@ -334,7 +333,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 
 			// The result is keyed by SQL type name. SortedList.Add throws on a duplicate key, and
 			// that exception is caught below, where it falls back to the full list.
-			SortedList fac = new SortedList();
+			SortedList dataTypes = new SortedList();
 
 			// This stays null when Type.GetType cannot resolve the name. That sends the method
 			// down the fallback path of returning every type.
@@ -350,9 +349,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 				// does not resolve.
 				if (!type.StartsWith("System.") && !type.Equals("float"))
 				{
-					string startU = "System.";
-					char f = type[0];
-					type = startU + f.ToString().ToUpper() + type.Substring(1);
+					type = "System." + type[0].ToString().ToUpper() + type.Substring(1);
 				}
 				// Type.GetType returns null rather than throwing for an unknown name here. That
 				// case is handled by the next branch.
@@ -361,122 +358,122 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
 				// An unrecognised .NET type offers every SQL type instead of an empty list.
 				if (null == dotNetType)
 				{
-					fac = VSDataType.getAllInstancesOfTheDataTypesAsArray();
+					dataTypes = VSDataType.getAllInstancesOfTheDataTypesAsArray();
 				}
 				else if (dotNetType.Equals(typeof(long)))
 				{
 					// These are the SQL types whose values map to long in
 					// _GetVSSystemEquivDataType.
-					fac.Add(VSDataType.SQL_TYPE_BIGINT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BIGINT));
-					fac.Add(VSDataType.SQL_TYPE_SERIAL8, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SERIAL8));
-					fac.Add(VSDataType.SQL_TYPE_INT8, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INT8));
+					dataTypes.Add(VSDataType.SQL_TYPE_BIGINT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BIGINT));
+					dataTypes.Add(VSDataType.SQL_TYPE_SERIAL8, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SERIAL8));
+					dataTypes.Add(VSDataType.SQL_TYPE_INT8, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INT8));
 				}
 				else if (dotNetType.Equals(typeof(int)))
 				{
 					// SERIAL is offered for int because it maps to int in
 					// _GetVSSystemEquivDataType.
-					fac.Add(VSDataType.SQL_TYPE_INTEGER, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INTEGER));
-					fac.Add(VSDataType.SQL_TYPE_SERIAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SERIAL));
+					dataTypes.Add(VSDataType.SQL_TYPE_INTEGER, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INTEGER));
+					dataTypes.Add(VSDataType.SQL_TYPE_SERIAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SERIAL));
 				}
                 else if (dotNetType.Equals(typeof(short)))
                 {
-                    fac.Add(VSDataType.SQL_TYPE_SMALLINIT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SMALLINIT));
+                    dataTypes.Add(VSDataType.SQL_TYPE_SMALLINIT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SMALLINIT));
                 }
                 else if (dotNetType.Equals(typeof(string)))
                 {
-                    fac.Add(VSDataType.SQL_TYPE_CHARACTER, VSDataType.ClassFactory(VSDataType.SQL_TYPE_CHARACTER));
+                    dataTypes.Add(VSDataType.SQL_TYPE_CHARACTER, VSDataType.ClassFactory(VSDataType.SQL_TYPE_CHARACTER));
                     // The as-cast yields null if the factory returns something other than
                     // VSDataTypeIfx. Setting Length would then throw and land in the catch, which
                     // returns the full list.
-                    VSDataTypeIfx _w = VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARCHAR) as VSDataTypeIfx;
+                    VSDataTypeIfx varchar = VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARCHAR) as VSDataTypeIfx;
                     // The string suggestion for VARCHAR gets an explicit length of 254 rather than
                     // the factory default of 0.
-                    _w.Length = 254;
-                    fac.Add(VSDataType.SQL_TYPE_VARCHAR, _w);
-                    fac.Add(VSDataType.SQL_TYPE_LONGVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARCHAR));
-                    fac.Add(VSDataType.SQL_TYPE_VARGRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARGRAPHIC));
-                    fac.Add(VSDataType.SQL_TYPE_LONGVARGRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARGRAPHIC));
-                    fac.Add(VSDataType.SQL_TYPE_GRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_GRAPHIC));
-                    fac.Add(VSDataType.SQL_TYPE_DBCLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DBCLOB));
-                    fac.Add(VSDataType.SQL_TYPE_CLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_CLOB));
-                    fac.Add(VSDataType.SQL_TYPE_LVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LVARCHAR));
-                    fac.Add(VSDataType.SQL_TYPE_TEXT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TEXT));
-                    fac.Add(VSDataType.SQL_TYPE_NCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_NCHAR));
-                    fac.Add(VSDataType.SQL_TYPE_NVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_NVARCHAR));
-                    fac.Add(VSDataType.SQL_TYPE_INTERVAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INTERVAL));
+                    varchar.Length = 254;
+                    dataTypes.Add(VSDataType.SQL_TYPE_VARCHAR, varchar);
+                    dataTypes.Add(VSDataType.SQL_TYPE_LONGVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARCHAR));
+                    dataTypes.Add(VSDataType.SQL_TYPE_VARGRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARGRAPHIC));
+                    dataTypes.Add(VSDataType.SQL_TYPE_LONGVARGRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARGRAPHIC));
+                    dataTypes.Add(VSDataType.SQL_TYPE_GRAPHIC, VSDataType.ClassFactory(VSDataType.SQL_TYPE_GRAPHIC));
+                    dataTypes.Add(VSDataType.SQL_TYPE_DBCLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DBCLOB));
+                    dataTypes.Add(VSDataType.SQL_TYPE_CLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_CLOB));
+                    dataTypes.Add(VSDataType.SQL_TYPE_LVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_LVARCHAR));
+                    dataTypes.Add(VSDataType.SQL_TYPE_TEXT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TEXT));
+                    dataTypes.Add(VSDataType.SQL_TYPE_NCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_NCHAR));
+                    dataTypes.Add(VSDataType.SQL_TYPE_NVARCHAR, VSDataType.ClassFactory(VSDataType.SQL_TYPE_NVARCHAR));
+                    dataTypes.Add(VSDataType.SQL_TYPE_INTERVAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_INTERVAL));
                     // BOOLEAN is offered for string here even though _GetVSSystemEquivDataType
                     // maps it to short.
-                    fac.Add(VSDataType.SQL_TYPE_BOOLEAN, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BOOLEAN));
+                    dataTypes.Add(VSDataType.SQL_TYPE_BOOLEAN, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BOOLEAN));
                 }
                 else if (dotNetType.Equals(typeof(decimal)))
                 {
                     // DECIMAL suggested for decimal gets precision 31. The factory leaves
                     // precision at 0.
-                    VSDataTypeIfx d = VSDataType.ClassFactory(VSDataType.SQL_TYPE_DECIMAL) as VSDataTypeIfx;
-                    d.Precision = 31;
-                    fac.Add(VSDataType.SQL_TYPE_DECIMAL, d);
-                    fac.Add(VSDataType.SQL_TYPE_MONEY, VSDataType.ClassFactory(VSDataType.SQL_TYPE_MONEY));
+                    VSDataTypeIfx decimalType = VSDataType.ClassFactory(VSDataType.SQL_TYPE_DECIMAL) as VSDataTypeIfx;
+                    decimalType.Precision = 31;
+                    dataTypes.Add(VSDataType.SQL_TYPE_DECIMAL, decimalType);
+                    dataTypes.Add(VSDataType.SQL_TYPE_MONEY, VSDataType.ClassFactory(VSDataType.SQL_TYPE_MONEY));
                 }
                 else if (dotNetType.Equals(typeof(double)))
                 {
-                    // FLOAT and SMALLFLOAT are offered for double, although
-                    // _GetVSSystemEquivDataType maps both to float.
-                    fac.Add(VSDataType.SQL_TYPE_DOUBLE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DOUBLE));
-                    fac.Add(VSDataType.SQL_TYPE_FLOAT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_FLOAT));
-                    fac.Add(VSDataType.SQL_TYPE_SMALLFLOAT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SMALLFLOAT));
+                    // SMALLFLOAT is offered for double too, although _GetVSSystemEquivDataType maps
+                    // it to float.
+                    dataTypes.Add(VSDataType.SQL_TYPE_DOUBLE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DOUBLE));
+                    dataTypes.Add(VSDataType.SQL_TYPE_FLOAT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_FLOAT));
+                    dataTypes.Add(VSDataType.SQL_TYPE_SMALLFLOAT, VSDataType.ClassFactory(VSDataType.SQL_TYPE_SMALLFLOAT));
                 }
                 else if (dotNetType.Equals(typeof(float)))
                 {
-                    fac.Add(VSDataType.SQL_TYPE_REAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_REAL));
+                    dataTypes.Add(VSDataType.SQL_TYPE_REAL, VSDataType.ClassFactory(VSDataType.SQL_TYPE_REAL));
                 }
                 else if (dotNetType.Equals(typeof(byte[])))
                 {
                     // Byte arrays are offered the binary types and the character types flagged
                     // ForBitData. Each flagged instance is a fresh factory object, so setting the
                     // flag does not touch other lists.
-                    fac.Add(VSDataType.SQL_TYPE_BLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BLOB));
-                    VSDataTypeIfx _w = VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARCHAR) as VSDataTypeIfx;
-                    _w.ForBitData = true;
-                    fac.Add(VSDataType.SQL_TYPE_VARCHAR, _w);
+                    dataTypes.Add(VSDataType.SQL_TYPE_BLOB, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BLOB));
+                    VSDataTypeIfx bitDataType = VSDataType.ClassFactory(VSDataType.SQL_TYPE_VARCHAR) as VSDataTypeIfx;
+                    bitDataType.ForBitData = true;
+                    dataTypes.Add(VSDataType.SQL_TYPE_VARCHAR, bitDataType);
                     // The variable is reused for a new instance. The object already added under
                     // VARCHAR keeps its own flag.
-                    _w = VSDataType.ClassFactory(VSDataType.SQL_TYPE_CHARACTER) as VSDataTypeIfx;
-                    _w.ForBitData = true;
-                    fac.Add(VSDataType.SQL_TYPE_CHARACTER, _w);
-                    _w = VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARCHAR) as VSDataTypeIfx;
-                    _w.ForBitData = true;
-                    fac.Add(VSDataType.SQL_TYPE_LONGVARCHAR, _w);
-                    fac.Add(VSDataType.SQL_TYPE_BYTE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BYTE));
+                    bitDataType = VSDataType.ClassFactory(VSDataType.SQL_TYPE_CHARACTER) as VSDataTypeIfx;
+                    bitDataType.ForBitData = true;
+                    dataTypes.Add(VSDataType.SQL_TYPE_CHARACTER, bitDataType);
+                    bitDataType = VSDataType.ClassFactory(VSDataType.SQL_TYPE_LONGVARCHAR) as VSDataTypeIfx;
+                    bitDataType.ForBitData = true;
+                    dataTypes.Add(VSDataType.SQL_TYPE_LONGVARCHAR, bitDataType);
+                    dataTypes.Add(VSDataType.SQL_TYPE_BYTE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_BYTE));
                 }
                 else if (dotNetType.Equals(typeof(DateTime)))
                 {
                     // DATETIME is offered alongside DATE and TIMESTAMP because all three map to
                     // DateTime.
-                    fac.Add(VSDataType.SQL_TYPE_DATE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DATE));
-                    fac.Add(VSDataType.SQL_TYPE_TIMESTAMP, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TIMESTAMP));
-                    fac.Add(VSDataType.SQL_TYPE_DATETIME, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DATETIME));
+                    dataTypes.Add(VSDataType.SQL_TYPE_DATE, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DATE));
+                    dataTypes.Add(VSDataType.SQL_TYPE_TIMESTAMP, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TIMESTAMP));
+                    dataTypes.Add(VSDataType.SQL_TYPE_DATETIME, VSDataType.ClassFactory(VSDataType.SQL_TYPE_DATETIME));
                 }
                 else if (dotNetType.Equals(typeof(TimeSpan)))
                 {
                     // Only TIME maps to TimeSpan.
-                    fac.Add(VSDataType.SQL_TYPE_TIME, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TIME));
+                    dataTypes.Add(VSDataType.SQL_TYPE_TIME, VSDataType.ClassFactory(VSDataType.SQL_TYPE_TIME));
                 }
                 else
                 {
                     // Any resolved .NET type without a branch above also gets every SQL type.
-                    fac = VSDataType.getAllInstancesOfTheDataTypesAsArray();
+                    dataTypes = VSDataType.getAllInstancesOfTheDataTypesAsArray();
                 }
             }
 			catch (Exception)
 			{
 				// Exceptions are swallowed, so callers always receive a list and never see the
 				// cause.
-				fac = VSDataType.getAllInstancesOfTheDataTypesAsArray();
+				dataTypes = VSDataType.getAllInstancesOfTheDataTypesAsArray();
 			}
 
 			// The returned list may be freshly built, or it may come from
 			// getAllInstancesOfTheDataTypesAsArray.
-			return fac;
+			return dataTypes;
         }
 
 		//getAllInstancesOfTheDataTypesAsArray  
@@ -484,44 +481,44 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
         {
             // Keys must be unique, because SortedList.Add throws on a duplicate. Adding an alias
             // constant with the same value as an existing one would fail the whole call.
-            SortedList _a = new SortedList();
+            SortedList allTypes = new SortedList();
             // SortedList orders entries by key, so the order of these Add calls does not affect
             // the order callers enumerate.
-            _a.Add(SQL_TYPE_REAL, VSDataType.ClassFactory(SQL_TYPE_REAL));
-            _a.Add(SQL_TYPE_TIME, VSDataType.ClassFactory(SQL_TYPE_TIME));
-            _a.Add(SQL_TYPE_CHARACTER, VSDataType.ClassFactory(SQL_TYPE_CHARACTER));
-            _a.Add(SQL_TYPE_VARCHAR, VSDataType.ClassFactory(SQL_TYPE_VARCHAR));
-            _a.Add(SQL_TYPE_LONGVARCHAR, VSDataType.ClassFactory(SQL_TYPE_LONGVARCHAR));
-            _a.Add(SQL_TYPE_VARGRAPHIC, VSDataType.ClassFactory(SQL_TYPE_VARGRAPHIC));
-            _a.Add(SQL_TYPE_LONGVARGRAPHIC, VSDataType.ClassFactory(SQL_TYPE_LONGVARGRAPHIC));
-            _a.Add(SQL_TYPE_GRAPHIC, VSDataType.ClassFactory(SQL_TYPE_GRAPHIC));
-            _a.Add(SQL_TYPE_DBCLOB, VSDataType.ClassFactory(SQL_TYPE_DBCLOB));
-            _a.Add(SQL_TYPE_CLOB, VSDataType.ClassFactory(SQL_TYPE_CLOB));
-            _a.Add(SQL_TYPE_BIGINT, VSDataType.ClassFactory(SQL_TYPE_BIGINT));
-            _a.Add(SQL_TYPE_INTEGER, VSDataType.ClassFactory(SQL_TYPE_INTEGER));
-            _a.Add(SQL_TYPE_SMALLINIT, VSDataType.ClassFactory(SQL_TYPE_SMALLINIT));
-            _a.Add(SQL_TYPE_DOUBLE, VSDataType.ClassFactory(SQL_TYPE_DOUBLE));
-            _a.Add(SQL_TYPE_FLOAT, VSDataType.ClassFactory(SQL_TYPE_FLOAT));
-            _a.Add(SQL_TYPE_DECIMAL, VSDataType.ClassFactory(SQL_TYPE_DECIMAL));
-            _a.Add(SQL_TYPE_DATE, VSDataType.ClassFactory(SQL_TYPE_DATE));
-            _a.Add(SQL_TYPE_TIMESTAMP, VSDataType.ClassFactory(SQL_TYPE_TIMESTAMP));
+            allTypes.Add(SQL_TYPE_REAL, VSDataType.ClassFactory(SQL_TYPE_REAL));
+            allTypes.Add(SQL_TYPE_TIME, VSDataType.ClassFactory(SQL_TYPE_TIME));
+            allTypes.Add(SQL_TYPE_CHARACTER, VSDataType.ClassFactory(SQL_TYPE_CHARACTER));
+            allTypes.Add(SQL_TYPE_VARCHAR, VSDataType.ClassFactory(SQL_TYPE_VARCHAR));
+            allTypes.Add(SQL_TYPE_LONGVARCHAR, VSDataType.ClassFactory(SQL_TYPE_LONGVARCHAR));
+            allTypes.Add(SQL_TYPE_VARGRAPHIC, VSDataType.ClassFactory(SQL_TYPE_VARGRAPHIC));
+            allTypes.Add(SQL_TYPE_LONGVARGRAPHIC, VSDataType.ClassFactory(SQL_TYPE_LONGVARGRAPHIC));
+            allTypes.Add(SQL_TYPE_GRAPHIC, VSDataType.ClassFactory(SQL_TYPE_GRAPHIC));
+            allTypes.Add(SQL_TYPE_DBCLOB, VSDataType.ClassFactory(SQL_TYPE_DBCLOB));
+            allTypes.Add(SQL_TYPE_CLOB, VSDataType.ClassFactory(SQL_TYPE_CLOB));
+            allTypes.Add(SQL_TYPE_BIGINT, VSDataType.ClassFactory(SQL_TYPE_BIGINT));
+            allTypes.Add(SQL_TYPE_INTEGER, VSDataType.ClassFactory(SQL_TYPE_INTEGER));
+            allTypes.Add(SQL_TYPE_SMALLINIT, VSDataType.ClassFactory(SQL_TYPE_SMALLINIT));
+            allTypes.Add(SQL_TYPE_DOUBLE, VSDataType.ClassFactory(SQL_TYPE_DOUBLE));
+            allTypes.Add(SQL_TYPE_FLOAT, VSDataType.ClassFactory(SQL_TYPE_FLOAT));
+            allTypes.Add(SQL_TYPE_DECIMAL, VSDataType.ClassFactory(SQL_TYPE_DECIMAL));
+            allTypes.Add(SQL_TYPE_DATE, VSDataType.ClassFactory(SQL_TYPE_DATE));
+            allTypes.Add(SQL_TYPE_TIMESTAMP, VSDataType.ClassFactory(SQL_TYPE_TIMESTAMP));
 
 			// These are the Informix-specific types, which are added on top of the shared DB2 set.
-			_a.Add(SQL_TYPE_LVARCHAR, VSDataType.ClassFactory(SQL_TYPE_LVARCHAR));
-			_a.Add(SQL_TYPE_TEXT, VSDataType.ClassFactory(SQL_TYPE_TEXT));
-			_a.Add(SQL_TYPE_INT8, VSDataType.ClassFactory(SQL_TYPE_INT8));
-			_a.Add(SQL_TYPE_SMALLFLOAT, VSDataType.ClassFactory(SQL_TYPE_SMALLFLOAT));
-			_a.Add(SQL_TYPE_MONEY, VSDataType.ClassFactory(SQL_TYPE_MONEY));
-			_a.Add(SQL_TYPE_BYTE, VSDataType.ClassFactory(SQL_TYPE_BYTE));
-			_a.Add(SQL_TYPE_DATETIME, VSDataType.ClassFactory(SQL_TYPE_DATETIME));
-			_a.Add(SQL_TYPE_SERIAL, VSDataType.ClassFactory(SQL_TYPE_SERIAL));
-			_a.Add(SQL_TYPE_SERIAL8, VSDataType.ClassFactory(SQL_TYPE_SERIAL8));
-			_a.Add(SQL_TYPE_NCHAR, VSDataType.ClassFactory(SQL_TYPE_NCHAR));
-			_a.Add(SQL_TYPE_NVARCHAR, VSDataType.ClassFactory(SQL_TYPE_NVARCHAR));
-			_a.Add(SQL_TYPE_INTERVAL, VSDataType.ClassFactory(SQL_TYPE_INTERVAL));
-			_a.Add(SQL_TYPE_BOOLEAN, VSDataType.ClassFactory(SQL_TYPE_BOOLEAN));
+			allTypes.Add(SQL_TYPE_LVARCHAR, VSDataType.ClassFactory(SQL_TYPE_LVARCHAR));
+			allTypes.Add(SQL_TYPE_TEXT, VSDataType.ClassFactory(SQL_TYPE_TEXT));
+			allTypes.Add(SQL_TYPE_INT8, VSDataType.ClassFactory(SQL_TYPE_INT8));
+			allTypes.Add(SQL_TYPE_SMALLFLOAT, VSDataType.ClassFactory(SQL_TYPE_SMALLFLOAT));
+			allTypes.Add(SQL_TYPE_MONEY, VSDataType.ClassFactory(SQL_TYPE_MONEY));
+			allTypes.Add(SQL_TYPE_BYTE, VSDataType.ClassFactory(SQL_TYPE_BYTE));
+			allTypes.Add(SQL_TYPE_DATETIME, VSDataType.ClassFactory(SQL_TYPE_DATETIME));
+			allTypes.Add(SQL_TYPE_SERIAL, VSDataType.ClassFactory(SQL_TYPE_SERIAL));
+			allTypes.Add(SQL_TYPE_SERIAL8, VSDataType.ClassFactory(SQL_TYPE_SERIAL8));
+			allTypes.Add(SQL_TYPE_NCHAR, VSDataType.ClassFactory(SQL_TYPE_NCHAR));
+			allTypes.Add(SQL_TYPE_NVARCHAR, VSDataType.ClassFactory(SQL_TYPE_NVARCHAR));
+			allTypes.Add(SQL_TYPE_INTERVAL, VSDataType.ClassFactory(SQL_TYPE_INTERVAL));
+			allTypes.Add(SQL_TYPE_BOOLEAN, VSDataType.ClassFactory(SQL_TYPE_BOOLEAN));
 
-			return _a;
+			return allTypes;
         }
 
         /// <summary>Get equivalent System supported data type.
@@ -917,7 +914,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
                         return "LongVarGraphic";
                 }
             }
-            // As in the enum version, a name starting with the CHAR constant returns "Binary"
+            // Unlike the enum version, a name starting with the CHAR constant returns "Binary"
             // before the varying prefixes are tried.
             if (type.IndexOf("BIT") != -1)
             {
@@ -937,30 +934,30 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
         /// </summary>
         public override VSDataType CopyAllAttributes(VSDataType vsdt)
         {
-            VSDataTypeIfx _vs = vsdt as VSDataTypeIfx;
-            if (null != _vs)
+            VSDataTypeIfx target = vsdt as VSDataTypeIfx;
+            if (null != target)
             {
-                _vs.ASCIISchema = ASCIISchema;
-                _vs.CCSID = CCSID;
-                _vs.CCSIDLength = CCSIDLength;
-                _vs.DefaultSchema = DefaultSchema;
-                _vs.DefaultValue = DefaultValue;
-                _vs.EBCDICSchema = EBCDICSchema;
-                _vs.DataTypeSchema = DataTypeSchema;
-                _vs.ForBitData = ForBitData;
-                _vs.ForMixedData = ForMixedData;
-                _vs.ForSBCSData = ForSBCSData;
-                _vs.Length = Length;
-                _vs.NoCharSubType = NoCharSubType;
-                _vs.Precision = Precision;
-                _vs.Scale = Scale;
-                _vs.Unit = Unit;
+                target.ASCIISchema = ASCIISchema;
+                target.CCSID = CCSID;
+                target.CCSIDLength = CCSIDLength;
+                target.DefaultSchema = DefaultSchema;
+                target.DefaultValue = DefaultValue;
+                target.EBCDICSchema = EBCDICSchema;
+                target.DataTypeSchema = DataTypeSchema;
+                target.ForBitData = ForBitData;
+                target.ForMixedData = ForMixedData;
+                target.ForSBCSData = ForSBCSData;
+                target.Length = Length;
+                target.NoCharSubType = NoCharSubType;
+                target.Precision = Precision;
+                target.Scale = Scale;
+                target.Unit = Unit;
                 // The Informix-only attributes are copied last. Each property setter normalises
                 // its value again on the target.
-                _vs.ReserveForNVarchar = ReserveForNVarchar;
-                _vs.StartIndexForSerial = StartIndexForSerial;
-                _vs.StorageForTextByte = StorageForTextByte;
-                _vs.TimeQualifierForDateTime = TimeQualifierForDateTime;
+                target.ReserveForNVarchar = ReserveForNVarchar;
+                target.StartIndexForSerial = StartIndexForSerial;
+                target.StorageForTextByte = StorageForTextByte;
+                target.TimeQualifierForDateTime = TimeQualifierForDateTime;
             }
             return vsdt;
         }
@@ -992,7 +989,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             if (null != m_unit)
             {
                 child = root.OwnerDocument.CreateNode(XmlNodeType.Element, "UNIT", "");
-                child.InnerText = m_unit.ToString();
+                child.InnerText = m_unit;
                 parent.AppendChild(child);
             }
 
@@ -1052,7 +1049,7 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             // UNIT is optional here too, matching ToXML.
             if (null != m_unit)
             {
-                writer.WriteElementString("UNIT", m_unit.ToString());
+                writer.WriteElementString("UNIT", m_unit);
             }
 
             writer.WriteElementString("FOR_BIT_DATA", ForBitData.ToString());
@@ -1064,9 +1061,9 @@ namespace IBM.Data.Tools.Provider.DB2.Informix2
             writer.WriteElementString("CCSID", CCSID.ToString());
             writer.WriteElementString("CCSID_LENGTH", CCSIDLength.ToString());
             writer.WriteElementString("RESERVE", ReserveForNVarchar.ToString());
-            writer.WriteElementString("STORAGE", StorageForTextByte.ToString());
+            writer.WriteElementString("STORAGE", StorageForTextByte);
             writer.WriteElementString("STARTINDEX", StartIndexForSerial.ToString());
-            writer.WriteElementString("TIMEQUALIFIER", TimeQualifierForDateTime.ToString());
+            writer.WriteElementString("TIMEQUALIFIER", TimeQualifierForDateTime);
             writer.WriteEndElement();
         }
 
