@@ -5,7 +5,7 @@ namespace IBM.Data.Tools.WebService.IfxCommon
 {
     public class TypeMapping
     {
-        private static IfxTypeToTypeAssociation ifxType = null;
+        private static IfxTypeToTypeAssociation mapping;
         /// <summary>
         /// Every caller gets the same shared instance, so any change made through it is seen by all
         /// later lookups.
@@ -14,7 +14,7 @@ namespace IBM.Data.Tools.WebService.IfxCommon
         {
             get
             {
-                return ifxType;
+                return mapping;
             }
         }
         /// <summary>
@@ -22,24 +22,24 @@ namespace IBM.Data.Tools.WebService.IfxCommon
         /// </summary>
         static TypeMapping()
         {
-            ifxType = new IfxTypeToTypeAssociation();
-            ifxType.Add(IfxType.BigInt, typeof(Int64));
-            ifxType.Add(IfxType.Blob, typeof(byte[]));
-            ifxType.Add(IfxType.Char, typeof(string));
-            ifxType.Add(IfxType.Character, typeof(string));
-            ifxType.Add(IfxType.Date, typeof(DateTime));
-            ifxType.Add(IfxType.DateTime, typeof(DateTime));
-            ifxType.Add(IfxType.DateTimeStamp, typeof(TimeSpan));
-            ifxType.Add(IfxType.Decimal, typeof(Decimal));
-            ifxType.Add(IfxType.Double, typeof(Double));
-            ifxType.Add(IfxType.LVarChar, typeof(string));
-            ifxType.Add(IfxType.Integer, typeof(Int32));
-            ifxType.Add(IfxType.Float, typeof(Double));
-            ifxType.Add(IfxType.SmallInt, typeof(Int16));
-            ifxType.Add(IfxType.Serial, typeof(Int32));
-            ifxType.Add(IfxType.Text, typeof(string));
-            ifxType.Add(IfxType.VarChar, typeof(string));
-            ifxType.Add(IfxType.MonetaryVariableLength, typeof(Decimal));
+            mapping = new IfxTypeToTypeAssociation();
+            mapping.Add(IfxType.BigInt, typeof(Int64));
+            mapping.Add(IfxType.Blob, typeof(byte[]));
+            mapping.Add(IfxType.Char, typeof(string));
+            mapping.Add(IfxType.Character, typeof(string));
+            mapping.Add(IfxType.Date, typeof(DateTime));
+            mapping.Add(IfxType.DateTime, typeof(DateTime));
+            mapping.Add(IfxType.DateTimeStamp, typeof(TimeSpan));
+            mapping.Add(IfxType.Decimal, typeof(Decimal));
+            mapping.Add(IfxType.Double, typeof(Double));
+            mapping.Add(IfxType.LVarChar, typeof(string));
+            mapping.Add(IfxType.Integer, typeof(Int32));
+            mapping.Add(IfxType.Float, typeof(Double));
+            mapping.Add(IfxType.SmallInt, typeof(Int16));
+            mapping.Add(IfxType.Serial, typeof(Int32));
+            mapping.Add(IfxType.Text, typeof(string));
+            mapping.Add(IfxType.VarChar, typeof(string));
+            mapping.Add(IfxType.MonetaryVariableLength, typeof(Decimal));
         }
     }
 }

@@ -111,10 +111,6 @@ namespace IBM.Data.Tools.WebService.Informix
 
 				FileUtil.fixNameToFileFriendlyCodeGen(ref className);
 
-				project = null;
-				projectName = null;
-				projectPath = null;
-
 				result = this.TryFindWebProject(out projectName, out projectPath, out project);
 
 				if (!result)
@@ -221,7 +217,6 @@ namespace IBM.Data.Tools.WebService.Informix
 				}
 
 				provider = null;
-				language = null;
 
 				// A null language leaves provider null. The writer then returns false without
 				// creating any file.
@@ -276,10 +271,6 @@ namespace IBM.Data.Tools.WebService.Informix
 				className = serviceName;
 
 				FileUtil.fixNameToFileFriendlyCodeGen(ref className);
-
-				project = null;
-				projectName = null;
-				projectPath = null;
 
 				result = this.TryFindWebProject(out projectName, out projectPath, out project);
 
@@ -523,7 +514,6 @@ namespace IBM.Data.Tools.WebService.Informix
 				}
 
 				provider = null;
-				language = null;
 
 				language = this.GetProjectLanguage(project.ProjectItems);
 
@@ -536,13 +526,9 @@ namespace IBM.Data.Tools.WebService.Informix
 					provider = new Microsoft.VisualBasic.VBCodeProvider();
 				}
 
-				bool includeAjax;
-
 				// The Ajax choice controls both the ScriptService attribute and its using
 				// directive, so the two stay consistent.
-				includeAjax = dialog.IncludeAjax;
-
-				result = WriteWebServiceFiles(serviceName, adapter, provider, project, projectPath, language, className, includeAjax);
+				result = WriteWebServiceFiles(serviceName, adapter, provider, project, projectPath, language, className, dialog.IncludeAjax);
 			}
 			catch
 			{
@@ -1173,13 +1159,13 @@ namespace IBM.Data.Tools.WebService.Informix
 				// "C:\Program Files\Microsoft Visual Studio 8\Common7\Tools\" splits into six
 				// parts and gives "C:\Program Files\Microsoft Visual Studio 8\VC\aspnet_compiler".
 				// An unset variable throws, and the catch returns false.
-				string[] toolsPath = Environment.GetEnvironmentVariable("VS80COMNTOOLS").Split('\\');
+				string[] toolsPathParts = Environment.GetEnvironmentVariable("VS80COMNTOOLS").Split('\\');
 
-				if (toolsPath.Length > 5)
+				if (toolsPathParts.Length > 5)
 				{
 					TaskServerDataAccess dataAccess;
 
-					string compiler = toolsPath[0] + @"\" + toolsPath[1] + @"\" + toolsPath[2] + @"\VC\aspnet_compiler";
+					string compiler = toolsPathParts[0] + @"\" + toolsPathParts[1] + @"\" + toolsPathParts[2] + @"\VC\aspnet_compiler";
 					string url = project.Properties.Item(17).Value.ToString();
 					int index = url.LastIndexOf("/");
 					string virtualPath = url.Substring(index, url.Length - index);
@@ -1430,7 +1416,6 @@ namespace IBM.Data.Tools.WebService.Informix
 		public static bool AddShredMethod(IfxDataAdapter adapter, string serviceName, bool isWebService, ref CodeTypeDeclaration typeDeclaration, string documentParameters, string xmlSchemaName)
 		{
 			bool result = false;
-			string methodName = null;
 
 			try
 			{
@@ -1447,7 +1432,6 @@ namespace IBM.Data.Tools.WebService.Informix
 					adapter.SelectCommand.Parameters.Remove(returnParameter);
 				}
 
-				methodName = "Shred";
 				method = new CodeMemberMethod();
 
 				if (isWebService)
@@ -1456,7 +1440,7 @@ namespace IBM.Data.Tools.WebService.Informix
 					method.CustomAttributes.Add(webMethodAttribute);
 				}
 
-				method.Name = methodName;
+				method.Name = "Shred";
 				method.ReturnType = new CodeTypeReference("DataSet");
 				method.Attributes = MemberAttributes.Public;
 
@@ -1603,8 +1587,8 @@ namespace IBM.Data.Tools.WebService.Informix
 				typeDeclaration.CustomAttributes.Add(webServiceAttribute);
 				CodeAttributeDeclaration webServiceBindingAttribute = new CodeAttributeDeclaration("WebServiceBinding");
 				typeDeclaration.CustomAttributes.Add(webServiceBindingAttribute);
-				CodeAttributeDeclaration scriptserviceattribute = new CodeAttributeDeclaration("ScriptService");
-				typeDeclaration.CustomAttributes.Add(scriptserviceattribute);
+				CodeAttributeDeclaration scriptServiceAttribute = new CodeAttributeDeclaration("ScriptService");
+				typeDeclaration.CustomAttributes.Add(scriptServiceAttribute);
 				result = true;
 			}
 			catch
@@ -1622,7 +1606,6 @@ namespace IBM.Data.Tools.WebService.Informix
 		public static bool AddSelectMethod(IfxDataAdapter adapter, string serviceName, bool isWebService, ref CodeTypeDeclaration typeDeclaration, bool includeAjax)
 		{
 			bool result = false;
-			string methodName = null;
 
 			try
 			{
@@ -1656,7 +1639,6 @@ namespace IBM.Data.Tools.WebService.Informix
 					}
 				}
 
-				methodName = "Select";
 				method = new CodeMemberMethod();
 
 				if (isWebService)
@@ -1665,7 +1647,7 @@ namespace IBM.Data.Tools.WebService.Informix
 					method.CustomAttributes.Add(webMethodAttribute);
 				}
 
-				method.Name = methodName;
+				method.Name = "Select";
 				method.ReturnType = new CodeTypeReference("DataSet");
 				method.Attributes = MemberAttributes.Public;
 				method.Statements.Add(new CodeVariableDeclarationStatement(typeof(IfxConnection), "ifxConnection1", new CodeObjectCreateExpression(typeof(IfxConnection))));
@@ -1780,8 +1762,8 @@ namespace IBM.Data.Tools.WebService.Informix
 				// same condition under which its using directive is emitted.
 				if (includeAjax)
 				{
-					CodeAttributeDeclaration scriptserviceattribute = new CodeAttributeDeclaration("ScriptService");
-					typeDeclaration.CustomAttributes.Add(scriptserviceattribute);
+					CodeAttributeDeclaration scriptServiceAttribute = new CodeAttributeDeclaration("ScriptService");
+					typeDeclaration.CustomAttributes.Add(scriptServiceAttribute);
 				}
 
 				result = true;
