@@ -17,8 +17,7 @@ namespace Tests
         /// <summary>The connection's data type, which the static factory creates through.</summary>
         private static VSDataType Connect()
         {
-            VSConnection conn = Server.Connect();
-            return conn.VsDataTypeInst;
+            return Server.Connect().VsDataTypeInst;
         }
 
         /// <summary>Sets "key=value;..." attributes as the TypeDecl job does.</summary>

@@ -50,7 +50,7 @@ namespace Tests
         private static IfxCommand CustomerSelect(VSConnection conn)
         {
             IfxCommand command = new IfxCommand("select * from customer");
-            command.Connection = (IfxConnection)conn.DbConnectionInst;
+            command.Connection = conn.DbConnectionInst;
             return command;
         }
 
@@ -107,7 +107,7 @@ namespace Tests
         {
             VSConnection conn = Server.Connect();
             string site = OpenSite("cs");
-            IfxConnection noPassword = new IfxConnection("Database=" + ((IfxConnection)conn.DbConnectionInst).Database + ";Server=ids_stub;User ID=informix");
+            IfxConnection noPassword = new IfxConnection("Database=" + conn.DbConnectionInst.Database + ";Server=ids_stub;User ID=informix");
             noPassword.Open();
             IfxCommand command = new IfxCommand("select * from customer");
             command.Connection = noPassword;
@@ -155,7 +155,7 @@ namespace Tests
         public void BuildServiceFiles_DecompositionProcedure_AsksThePasswordAndBindsTheDocument()
         {
             VSConnection conn = Server.Connect();
-            string path = ((IfxConnection)conn.DbConnectionInst).Database;
+            string path = conn.DbConnectionInst.Database;
             using (SqliteConnection db = new SqliteConnection("Data Source=" + path))
             {
                 db.Open();

@@ -69,7 +69,7 @@ namespace Example
             if (value != null)
             {
                 object converted = type.ConvertValue(value);
-                Console.WriteLine("value: " + (converted == null ? "null" : converted.GetType().FullName + " " + Show(converted)));
+                Console.WriteLine("value: " + (converted == null ? "null" : converted.GetType().FullName + " " + ValueText(converted)));
                 IfxParameter parameter = new IfxParameter();
                 parameter.Value = converted;
                 Console.WriteLine("back to text: " + (type.ConvertToString(parameter) ?? "null"));
@@ -171,7 +171,7 @@ namespace Example
             return text.ToString();
         }
 
-        private static string Show(object value)
+        private static string ValueText(object value)
         {
             byte[] bytes = value as byte[];
             return bytes != null ? BitConverter.ToString(bytes) : Convert.ToString(value);

@@ -154,13 +154,13 @@ namespace IBM.Data.Informix
             }
 
             List<string[]> parameters;
-            List<string> values;
-            if (!ReadRoutineText(text.ToString(), out parameters, out values))
+            List<string> returnTypes;
+            if (!ReadRoutineText(text.ToString(), out parameters, out returnTypes))
                 throw new IfxException("ERROR [IX000] Cannot read the parameter list of " + command.CommandText + ".");
 
             command.Parameters.Clear();
-            if (values.Count == 1)
-                command.Parameters.Add(NewParameter("RETURN", values[0], ParameterDirection.ReturnValue));
+            if (returnTypes.Count == 1)
+                command.Parameters.Add(NewParameter("RETURN", returnTypes[0], ParameterDirection.ReturnValue));
             foreach (string[] words in parameters)
             {
                 string first = words[0].ToLowerInvariant();
@@ -175,10 +175,10 @@ namespace IBM.Data.Informix
         /// and the declared types of its RETURNING list (without "as name"). False if the text has
         /// no readable header.
         /// </summary>
-        internal static bool ReadRoutineText(string body, out List<string[]> parameters, out List<string> values)
+        internal static bool ReadRoutineText(string body, out List<string[]> parameters, out List<string> returnTypes)
         {
             parameters = new List<string[]>();
-            values = new List<string>();
+            returnTypes = new List<string>();
             Match header = RoutineHeader.Match(body);
             int close = header.Success ? ClosingParen(body, header.Index + header.Length) : -1;
             if (close < 0)
@@ -187,7 +187,7 @@ namespace IBM.Data.Informix
             if (returning.Success)
             {
                 foreach (string item in SplitList(returning.Groups["list"].Value))
-                    values.Add(Regex.Replace(item, @"\s+as\s+[^\s]+$", "", RegexOptions.IgnoreCase));
+                    returnTypes.Add(Regex.Replace(item, @"\s+as\s+[^\s]+$", "", RegexOptions.IgnoreCase));
             }
             foreach (string item in SplitList(body.Substring(header.Index + header.Length, close - header.Index - header.Length)))
             {
@@ -212,10 +212,10 @@ namespace IBM.Data.Informix
         internal static string RoutineTypes(string body, bool returning, bool ids)
         {
             List<string[]> parameters;
-            List<string> values;
-            if (body == null || !ReadRoutineText(body, out parameters, out values))
+            List<string> returnTypes;
+            if (body == null || !ReadRoutineText(body, out parameters, out returnTypes))
                 return null;
-            List<string> types = returning ? values : parameters.ConvertAll(p => p[2]);
+            List<string> types = returning ? returnTypes : parameters.ConvertAll(p => p[2]);
             return string.Join(",", types.ConvertAll(declared =>
             {
                 string name = Regex.Replace(declared, @"\s+", " ").Trim().ToLowerInvariant();
